@@ -1,0 +1,7 @@
+public class BaccaratResInfo {
+    private int roundId;
+    private CardDeckInfo[] cardDeckInfos;
+
+    public BaccaratResInfo() {
+    }
+}

@@ -1,0 +1,158 @@
+using UnityEngine;
+using UnityEngine.UI;
+using System.Collections;
+using System.Collections.Generic;
+
+using System;
+using DG.Tweening;
+
+public class ChatPrefab : BaseController {
+
+	public Button buttonShow;
+	public Button buttonHide;
+	public GameObject viewChat;
+	public InputField inputChat;
+	public Button buttonSendChat;
+	public GameObject listChat;
+	public GameObject itemChat;
+	public ScrollRect scrollRect;
+
+    /// <summary>
+    /// Static, so the delayed auto-open happens only once per app run, not each time the chat is
+    /// rebuilt.
+    /// </summary>
+    public static bool needShowChat = true;
+
+    void Start () 
+	{
+        base.Start();
+
+        viewChat.SetActive (false);
+		buttonShow.onClick.AddListener (delegate {
+			ShowChatView();
+		});
+		buttonHide.onClick.AddListener (delegate {
+			// Hiding only scales the view to zero and leaves it active; ShowChatView resets the
+			// scale before it grows it again.
+			viewChat.transform.DOScale(0f, 0.3f);
+		});
+
+		buttonSendChat.onClick.AddListener (delegate {			
+			String text = inputChat.text;
+            if (text == null || text.Length == 0)
+            {
+                return;
+            }
+			
+            // Accents and special characters are removed before sending, and the text is checked
+            // for empty again because the cleanup can strip it all.
+            text = AppUtils.RemoveSpecialCharacter(AppUtils.RemoveAccent(text));
+            if (text == null || text.Length == 0)
+            {
+                return;
+            }
+
+            CSChat cSChat = new CSChat();
+            ChatInfo chatInfo = new ChatInfo();
+            chatInfo.text = text;
+            // msgType 1 and chatType 1 mark a lobby user message; AppendChat and the list handler
+            // drop anything with other values.
+            chatInfo.msgType = 1;
+            chatInfo.chatType = 1;
+            cSChat.chatInfo = chatInfo;
+
+            SendMessage(cSChat);
+
+			inputChat.text = string.Empty;
+			// Scrolls to the bottom so the newest line is in view after sending.
+			scrollRect.normalizedPosition = new Vector2 (0, 0);
+        });
+
+        if (needShowChat) 
+        {
+            needShowChat = false;
+            StartCoroutine(DelayToShowChatView());
+        }
+
+        // The history request goes out on every Start, and each entry is appended through
+        // AppendChat.
+        CSGetListChat sCGetListChat = new CSGetListChat();
+        sCGetListChat.chatType = 1;
+        SendMessage(sCGetListChat);
+    }
+
+	IEnumerator DelayToShowChatView()
+	{
+		yield return new WaitForSeconds (2);
+
+		ShowChatView ();
+	}
+	
+	private void ShowChatView() 
+	{
+		// Scale is set to zero before activation so the tween always grows the view from nothing,
+		// even after a half-finished hide.
+		viewChat.transform.localScale = Vector3.zero;
+		viewChat.SetActive (true);
+		viewChat.transform.DOScale (1f, 0.3f);
+	}
+
+	void AppendChat(ChatInfo chatInfo)
+	{
+        // Only lobby chat (chatType 1) of user (1) or notify (2) messages is shown; table emoji
+        // chat uses chatType 0.
+        if (chatInfo.chatType != 1)
+        {
+            return;
+        }
+
+        if (chatInfo.msgType != 1 && chatInfo.msgType != 2)
+        {
+            return;
+        }
+
+		GameObject copy = Instantiate (itemChat, listChat.transform);
+		copy.transform.localScale = new Vector3 (1, 1, 1);
+        ChatItemPrefab chatItemPrefab = copy.GetComponent<ChatItemPrefab> ();
+        chatItemPrefab.FillData(chatInfo);
+	}
+
+    [Message("SC_CHAT2", true)]
+    public void OnSCChat(SCChat sCChat)
+    {
+        if (sCChat.IsSuccess())
+        {
+			AppendChat(sCChat.chatInfo);
+        }
+    }
+
+    [Message("SC_CHAT_NOTIFY2", true)]
+    public void OnSCChatNotify(SCChatNotify sCChatNotify)
+    {
+		AppendChat(sCChatNotify.chatInfo);
+    }
+
+    [Message("SC_GET_LIST_CHAT", true)]
+    public void OnSCGetListChat(SCGetListChat sCGetListChat)
+    {
+        // Failed or non-lobby history replies are ignored; a null or empty list adds nothing.
+        if (!sCGetListChat.IsSuccess()) 
+        {
+            return;
+        }
+
+        if (sCGetListChat.chatType != 1)
+        {
+            return;
+        }
+
+        // Put chat into list chat
+        if (sCGetListChat.chatInfos != null && sCGetListChat.chatInfos.Length > 0)
+        {
+            foreach (ChatInfo chatInfo in sCGetListChat.chatInfos)
+            {                
+				AppendChat(chatInfo);
+            }
+        }
+    }
+}

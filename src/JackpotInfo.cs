@@ -1,0 +1,10 @@
+public class JackpotInfo {
+
+	public JackpotInfo() {
+	}
+
+	public JackpotId jackpotId { get; set; }
+
+	public long coin { get; set; }
+
+}

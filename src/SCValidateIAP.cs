@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Message(OptCode.SC_VALIDATE_INAPP)]
+public class SCValidateIAP : MessageIn {
+
+	public SCValidateIAP() {
+	}
+
+	public long coin {get;set;}
+
+	public override void Execute() {
+		try {
+            if (IsSuccess()) {
+                // The user-facing text is Vietnamese and includes the credited coin count.
+                var msg = string.Format("Bạn đã nạp thành công : {0} BIT",coin);
+                Singleton<DialogService>.Instance.ShowDialog(new DialogNotify(msg));
+            }
+        } catch (Exception e) {
+			AppUtils.Error (e);
+		}
+	}
+}

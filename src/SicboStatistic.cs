@@ -1,0 +1,76 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Shows up to the last 10 rolls, oldest first.
+/// </summary>
+public class SicboStatistic : MonoBehaviour
+{
+    public GameObject list;
+    public GameObject item;
+    List<SicboResInfo> statistics = new List<SicboResInfo>();
+    private List<SicboStatisticItem> items = new List<SicboStatisticItem>();
+
+    public void Init(List<SicboResInfo> statistics)
+    {
+        // Keeps the caller's list, not a copy, and trims it in place to the newest 10.
+        this.statistics = statistics;
+        if (this.statistics.Count > 10)
+        {
+            this.statistics.RemoveRange(0, this.statistics.Count - 10);
+        }
+
+        FillData();
+    }
+
+    public void Add(SicboResInfo resInfo)
+    {
+        if (statistics == null)
+            statistics = new List<SicboResInfo>();
+        // A roundId already in the list is ignored, so the same roll is never added twice.
+        foreach (var sicboResInfo in statistics)
+        {
+            if (sicboResInfo.roundId == resInfo.roundId)
+            {
+                return;
+            }
+        }
+        statistics.Add(resInfo);
+        // When full, the oldest roll is dropped and the existing items are refilled one slot
+        // earlier rather than adding a new item.
+        if (statistics.Count > 10)
+        {
+            statistics.RemoveAt(0);
+            for (int l = 0; l < items.Count; l++)
+            {
+                items[l].FillData(statistics[l]);
+            }
+
+            return;
+        }
+
+        GameObject i = Instantiate(item, list.transform);
+        i.transform.localScale = new Vector3(1, 1, 1);
+        var sbsi = i.GetComponent<SicboStatisticItem>();
+        sbsi.FillData(resInfo);
+        items.Add(sbsi);
+    }
+
+    public void FillData()
+    {
+        AppUtils.RemoveAllChild(list);
+        items.Clear();
+        if ((this.statistics == null))
+            return;
+        for (int i = 0; i < this.statistics.Count; i++)
+        {
+            var k = this.statistics[i];
+
+            GameObject m = Instantiate(item, list.transform);
+            m.transform.localScale = new Vector3(1, 1, 1);
+            var sbsi = m.GetComponent<SicboStatisticItem>();
+            sbsi.FillData(k);
+            items.Add(sbsi);
+        }
+    }
+}
