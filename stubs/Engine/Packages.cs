@@ -121,7 +121,8 @@ namespace EasyMobile
     }
 }
 
-namespace Spine.Unity { }
+// Imported by the scripts, with no member used: a namespace needs a type to exist.
+namespace Spine.Unity { internal static class Namespace { } }
 
 /// <summary>Stand-in for the 2DxFX fire effect: a component that draws nothing.</summary>
 public class _2dxFX_Fire : MonoBehaviour { }

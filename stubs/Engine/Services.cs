@@ -257,6 +257,7 @@ namespace UnityEngine
         public interface IPointerDownHandler { void OnPointerDown(PointerEventData eventData); }
     }
 
-    namespace Advertisements { }
-    namespace Purchasing { }
+    // Imported by the scripts, with no member used: a namespace needs a type to exist.
+    namespace Advertisements { internal static class Namespace { } }
+    namespace Purchasing { internal static class Namespace { } }
 }

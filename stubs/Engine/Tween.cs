@@ -157,6 +157,8 @@ namespace DG.Tweening
         public static int DOKill(this Component c) { return DOTween.Kill(c); }
     }
 
-    namespace Core { }
-    namespace Plugins { namespace Core.PathCore { } }
+    // Imported by the scripts, with no member used: a namespace needs a type to exist.
+    namespace Core { internal static class Namespace { } }
+    namespace Plugins { internal static class Namespace { } }
+    namespace Plugins.Core.PathCore { internal static class Namespace { } }
 }

@@ -1,0 +1,9 @@
+/// <summary>
+/// The scenes, loaded by name.
+/// </summary>
+public enum EScene
+{
+	Splash,
+	Login,
+	Home
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the data a pop-up is opened with (AbstractDialogData).
+/// </summary>
+public interface IAbstractDialogData
+{
+}

@@ -1,0 +1,182 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using GameServer;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Issue 3: the start, the login and the reconnect against the server stand-in, and the dispatch rules.
+public class CoreTests : IDisposable
+{
+	readonly Server server = new Server();
+
+	public CoreTests()
+	{
+		server.Start();
+		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Port);
+		NewDevice();
+	}
+
+	public void Dispose()
+	{
+		Loop.Reset();
+		server.Stop();
+	}
+
+	// A fresh device: empty PlayerPrefs, no objects.
+	static void NewDevice()
+	{
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
+		Loop.Reset();
+	}
+
+	// What Unity does at launch in the Splash scene; returns once the start flow has left Splash.
+	static GameManager Launch()
+	{
+		Loop.Reset();
+		GameManager gm = GameManager.Instance;
+		Assert.True(Loop.RunUntil(() => gm.currentScene != EScene.Splash));
+		return gm;
+	}
+
+	// What the unwritten Login form does.
+	static void LogIn(string username, string password)
+	{
+		ConnectionManager.Instance.Send(new CSLogin { username = username, password = password });
+	}
+
+	[Fact]
+	public void FirstStartOpensLoginThenLogsInByPassword()
+	{
+		GameManager gm = Launch();
+		Assert.Equal(EScene.Login, gm.currentScene);
+		Assert.Single(server.ReceivedOf("CS_INIT_SESSION"));
+		Assert.Null(gm.me);
+
+		LogIn("alice", "secret");
+		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
+		Assert.Equal("alice", gm.me.username);
+		Assert.NotNull(gm.settingInfo);
+		Assert.Single(server.ReceivedOf("CS_REGISTER_GCM"));
+		Assert.NotNull(AppUtils.GetAccessToken());
+
+		// Another device, a wrong password: still no player, still at Login.
+		NewDevice();
+		gm = Launch();
+		Listener listener = new GameObject().AddComponent<Listener>();
+		Loop.Step();
+		LogIn("alice", "wrong");
+		Assert.True(Loop.RunUntil(() => listener.got.Contains("login")));
+		Assert.Null(gm.me);
+		Assert.Equal(EScene.Login, gm.currentScene);
+	}
+
+	[Fact]
+	public void SecondStartLogsInWithTheStoredToken()
+	{
+		GameManager gm = Launch();
+		LogIn("bob", "secret");
+		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
+
+		gm = Launch();
+		Assert.Equal(EScene.Home, gm.currentScene);
+		Assert.Equal("bob", gm.me.username);
+		Assert.NotNull((string)server.ReceivedOf("CS_LOGIN").Last()["data"]["accessToken"]);
+	}
+
+	[Fact]
+	public void ReconnectsAndLogsInAgainAfterADrop()
+	{
+		GameManager gm = Launch();
+		LogIn("carol", "secret");
+		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
+		string sessionId = gm.sessionId;
+
+		server.DropConnections();
+		Assert.True(Loop.RunUntil(() => ConnectionManager.SocketDisconnected));
+		Assert.True(Loop.RunUntil(() => server.ReceivedOf("CS_LOGIN").Count == 2));
+		Assert.False(ConnectionManager.SocketDisconnected);
+		Assert.Equal(sessionId, (string)server.ReceivedOf("CS_INIT_SESSION")[1]["data"]["sessionId"]);
+		Assert.NotNull((string)server.ReceivedOf("CS_LOGIN")[1]["data"]["accessToken"]);
+		Assert.True(Loop.RunUntil(() => gm.sessionId != sessionId && gm.me != null));
+		Assert.Equal(EScene.Home, gm.currentScene);
+	}
+
+	[Fact]
+	public void DispatchMatchesByNameToEveryLiveHandler()
+	{
+		Listener one = new GameObject().AddComponent<Listener>();
+		Listener two = new GameObject().AddComponent<Listener>();
+		Loop.Step();
+		Action<string> receive = line => { ConnectionManager.Instance.OnReceived(line); Loop.Step(); };
+
+		receive("{\"id\":\"SC_BCR_BET_NOTIFY\",\"data\":{\"userId\":7,\"coin\":100}}");
+		Assert.Equal(new[] { "notify 7" }, one.got);
+		Assert.Equal(new[] { "notify 7" }, two.got);
+
+		receive("{\"id\":\"SC_BCR_BET\",\"data\":{\"coin\":100}}");
+		Assert.Equal(new[] { "notify 7", "bet 100" }, two.got);
+
+		UnityEngine.Object.Destroy(one.gameObject);
+		Loop.Step();
+		receive("{\"id\":\"SC_BCR_BET\",\"data\":{\"coin\":5}}");
+		receive("{\"id\":\"SC_NO_SUCH\",\"data\":{}}");
+		Assert.Equal(2, one.got.Count);
+		Assert.Equal(new[] { "notify 7", "bet 100", "bet 5" }, two.got);
+	}
+
+	[Fact]
+	public void DialogServiceShowsLoadingNoticesAndHoldsDialogs()
+	{
+		DialogService service = DialogService.Instance;
+		service.HideLoading();
+		service.ShowLoading();
+		service.ShowLoading();
+		Loop.Step();
+		Assert.NotNull(UnityEngine.Object.FindObjectOfType<LoadingPrefab>());
+		service.HideLoading();
+		service.HideLoading();
+		Loop.Step();
+		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingPrefab>());
+
+		service.ShowNotify("Xin chào");
+		Loop.Step();
+		DialogNotifyPrefab notify = UnityEngine.Object.FindObjectOfType<DialogNotifyPrefab>();
+		Assert.Equal("Xin chào", notify.textContent.text);
+		notify.buttonOk.Click();
+		Loop.Step();
+		Assert.True(notify == null);
+
+		Held first = new Held(), second = new Held();
+		service.ShowDialog(first);
+		service.ShowDialog(second);
+		Assert.Equal(0, second.shown);
+		first.OnDestroy();
+		Assert.Equal(1, second.shown);
+	}
+}
+
+// A dialog that waits while another such dialog is open.
+public class Held : AbstractDialogData
+{
+	public int shown;
+	public override bool IsShowAlway() { return false; }
+	public override void ShowDialog() { shown++; }
+}
+
+public class Listener : BaseController
+{
+	public List<string> got = new List<string>();
+
+	[Message("SC_BCR_BET", true)]
+	public void OnBet(SCBaccaratBet msg) { got.Add("bet " + msg.coin); }
+
+	[Message("SC_BCR_BET_NOTIFY", true)]
+	public void OnBetNotify(SCBaccaratBetNotify msg) { got.Add("notify " + msg.userId); }
+
+	[Message("SC_LOGIN")]
+	public void OnLogin(SCLogin msg) { got.Add("login"); }
+}
