@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Plays the sounds (Resources "Sounds/&lt;Sound&gt;") when the sound setting is on, and the background
-/// music when the music setting is on.
+/// Plays the sounds (its prefab's clips, one per Sound in order) when the sound setting is on, and the
+/// background music when the music setting is on.
 /// </summary>
 [Prefab(name = "Prefabs/Sound/SoundManager", siblingIndex = 0)]
 public class SoundManager : SingletonPrefab<SoundManager>
@@ -24,8 +24,8 @@ public class SoundManager : SingletonPrefab<SoundManager>
 		WHEEL_REEL
 	}
 
-	private const string MUSIC = "Sounds/MUSIC";
-
+	public AudioClip[] clips;
+	public AudioClip music;
 	public AudioSource soundSource;
 	public AudioSource musicSource;
 
@@ -34,7 +34,7 @@ public class SoundManager : SingletonPrefab<SoundManager>
 		if (!AppUtils.IsOnSound()) {
 			return;
 		}
-		AudioClip clip = Resources.Load<AudioClip>("Sounds/" + sound);
+		AudioClip clip = clips[(int)sound];
 		if (loop) {
 			soundSource.clip = clip;
 			soundSource.loop = true;
@@ -49,7 +49,7 @@ public class SoundManager : SingletonPrefab<SoundManager>
 		if (!AppUtils.IsOnMusic()) {
 			return;
 		}
-		musicSource.clip = Resources.Load<AudioClip>(MUSIC);
+		musicSource.clip = music;
 		musicSource.loop = true;
 		musicSource.Play();
 	}

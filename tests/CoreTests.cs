@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using GameServer;
 using UnityEngine;
@@ -9,41 +8,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 // Issue 3: the start, the login and the reconnect against the server stand-in, and the dispatch rules.
-public class CoreTests : IDisposable
+public class CoreTests : TestGame
 {
-	readonly Server server = new Server();
-
-	public CoreTests()
-	{
-		server.Start();
-		Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + server.Port);
-		NewDevice();
-	}
-
-	public void Dispose()
-	{
-		Loop.Reset();
-		server.Stop();
-	}
-
-	// A fresh device: empty PlayerPrefs, no objects.
-	static void NewDevice()
-	{
-		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "core-" + Guid.NewGuid().ToString("N"));
-		Loop.Reset();
-	}
-
-	// What Unity does at launch in the Splash scene; returns once the start flow has left Splash.
-	static GameManager Launch()
-	{
-		Loop.Reset();
-		GameManager gm = GameManager.Instance;
-		Assert.True(Loop.RunUntil(() => gm.currentScene != EScene.Splash));
-		return gm;
-	}
-
 	// What the unwritten Login form does.
-	static void LogIn(string username, string password)
+	static void SendLogIn(string username, string password)
 	{
 		ConnectionManager.Instance.Send(new CSLogin { username = username, password = password });
 	}
@@ -56,7 +24,7 @@ public class CoreTests : IDisposable
 		Assert.Single(server.ReceivedOf("CS_INIT_SESSION"));
 		Assert.Null(gm.me);
 
-		LogIn("alice", "secret");
+		SendLogIn("alice", "secret");
 		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
 		Assert.Equal("alice", gm.me.username);
 		Assert.NotNull(gm.settingInfo);
@@ -68,7 +36,7 @@ public class CoreTests : IDisposable
 		gm = Launch();
 		Listener listener = new GameObject().AddComponent<Listener>();
 		Loop.Step();
-		LogIn("alice", "wrong");
+		SendLogIn("alice", "wrong");
 		Assert.True(Loop.RunUntil(() => listener.got.Contains("login")));
 		Assert.Null(gm.me);
 		Assert.Equal(EScene.Login, gm.currentScene);
@@ -77,9 +45,7 @@ public class CoreTests : IDisposable
 	[Fact]
 	public void SecondStartLogsInWithTheStoredToken()
 	{
-		GameManager gm = Launch();
-		LogIn("bob", "secret");
-		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
+		GameManager gm = LogIn("bob");
 
 		gm = Launch();
 		Assert.Equal(EScene.Home, gm.currentScene);
@@ -90,9 +56,7 @@ public class CoreTests : IDisposable
 	[Fact]
 	public void ReconnectsAndLogsInAgainAfterADrop()
 	{
-		GameManager gm = Launch();
-		LogIn("carol", "secret");
-		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
+		GameManager gm = LogIn("carol");
 		string sessionId = gm.sessionId;
 
 		server.DropConnections();
