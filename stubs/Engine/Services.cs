@@ -144,7 +144,7 @@ namespace UnityEngine
         {
             if (!types.TryGetValue(name, out var t))
                 types[name] = t = AppDomain.CurrentDomain.GetAssemblies().SelectMany(a => a.GetTypes())
-                    .Where(x => x.FullName == name || x.Name == name).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault()
+                    .Where(x => typeof(Component).IsAssignableFrom(x) && (x.FullName == name || x.Name == name)).OrderBy(x => x.FullName == name ? 0 : 1).FirstOrDefault()
                     ?? throw new ArgumentException("Unknown component " + name);
             return t;
         }
