@@ -63,7 +63,7 @@ public class ItemDailyRewardPrefab : BaseController
             CSClampReward csClampReward = new CSClampReward();
             csClampReward.action = 0;
             SendMessage(csClampReward);
-            Singleton<DialogService>.Instance.ShowDialog(new RewardData("Quà điểm dảnh" , dailyRewardInfo.coin));
+            Singleton<DialogService>.Instance.ShowDialog(new RewardData("Quà điểm danh" , dailyRewardInfo.coin));
         }
         
     }

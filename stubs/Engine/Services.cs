@@ -179,6 +179,7 @@ namespace UnityEngine
 
         static object Value(JToken v, Type t, GameObject owner, string name, int depth)
         {
+            if (v.Type == JTokenType.Null) return null;
             if (v is JObject o)
             {
                 if (o["prefab"] != null) return As((GameObject)Load((string)o["prefab"], typeof(GameObject)), t);
