@@ -22,20 +22,20 @@ public class API
         // param must not be null, and its values are formatted with ToString.
         foreach (var variable in param.Keys)
         {
+            // Only the values are escaped; the url and the keys are appended as given.
+            var value = WWW.EscapeURL(param[variable].ToString(), Encoding.UTF8);
             if (index == 0)
             {
-                sb.Append(string.Format("{0}={1}", variable,param[variable]));
+                sb.Append(string.Format("{0}={1}", variable,value));
             }
             else
             {
-                sb.Append(string.Format("&{0}={1}", variable,param[variable]));
+                sb.Append(string.Format("&{0}={1}", variable,value));
             }
             index++;
         }
 
-        // The whole URL is escaped, scheme and separators included, not just the values.
-        var escaped = WWW.EscapeURL(sb.ToString(), Encoding.UTF8);
-        Request(escaped, HTTPMethods.Get, null, callback);
+        Request(sb.ToString(), HTTPMethods.Get, null, callback);
     }
 
     /// <summary>

@@ -2,17 +2,18 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Placeholder: one game's tab in the guide, written with its own issue.
+/// One game's tab in the guide, made from the tab prefab and named after its game.
 /// </summary>
 public class GuildTab : MonoBehaviour
 {
+	private const string PREFAB = "Prefabs/Dialog/Guild/GuildTab";
+
 	public Toggle toggle;
 
 	public static GuildTab Create(GameId gameId)
 	{
-		GameObject go = new GameObject(gameId.ToString());
-		GuildTab tab = go.AddComponent<GuildTab>();
-		tab.toggle = go.AddComponent<Toggle>();
-		return tab;
+		GameObject go = Instantiate(Resources.Load<GameObject>(PREFAB));
+		go.name = gameId.ToString();
+		return go.GetComponent<GuildTab>();
 	}
 }
