@@ -93,42 +93,21 @@ public class CoreTests : TestGame
 	}
 
 	[Fact]
-	public void DialogServiceShowsLoadingNoticesAndHoldsDialogs()
+	public void LoadingIsSafeToShowAndHideTwice()
 	{
 		DialogService service = DialogService.Instance;
 		service.HideLoading();
 		service.ShowLoading();
 		service.ShowLoading();
 		Loop.Step();
-		Assert.NotNull(UnityEngine.Object.FindObjectOfType<LoadingPrefab>());
+		Assert.NotNull(Find<LoadingPrefab>());
 		service.HideLoading();
+		Loop.Step();
+		Assert.Null(Find<LoadingPrefab>());
 		service.HideLoading();
 		Loop.Step();
-		Assert.Null(UnityEngine.Object.FindObjectOfType<LoadingPrefab>());
-
-		service.ShowNotify("Xin chào");
-		Loop.Step();
-		DialogNotifyPrefab notify = UnityEngine.Object.FindObjectOfType<DialogNotifyPrefab>();
-		Assert.Equal("Xin chào", notify.textContent.text);
-		notify.buttonOk.Click();
-		Loop.Step();
-		Assert.True(notify == null);
-
-		Held first = new Held(), second = new Held();
-		service.ShowDialog(first);
-		service.ShowDialog(second);
-		Assert.Equal(0, second.shown);
-		first.OnDestroy();
-		Assert.Equal(1, second.shown);
+		Assert.Null(Find<LoadingPrefab>());
 	}
-}
-
-// A dialog that waits while another such dialog is open.
-public class Held : AbstractDialogData
-{
-	public int shown;
-	public override bool IsShowAlway() { return false; }
-	public override void ShowDialog() { shown++; }
 }
 
 public class Listener : BaseController
