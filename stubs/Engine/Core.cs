@@ -145,7 +145,6 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) { }
         public void StopAllCoroutines() { foreach (var c in Loop.coroutines) if (c.owner == (object)this) c.done = true; }
         public void Invoke(string methodName, float time) { Loop.invokes.Add(new Loop.Pending { owner = this, method = methodName, at = Time.time + time }); }
-        public void CancelInvoke() { Loop.invokes.RemoveAll(p => p.owner == (object)this); }
     }
 
     public class YieldInstruction { }
@@ -189,7 +188,6 @@ namespace UnityEngine
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
         }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 
         public Vector3 position
         {

@@ -106,7 +106,6 @@ namespace EasyMobile
         public static event Action<IAPProduct, string> PurchaseFailed;
 
         public static void InitializePurchasing(IAPProduct[] list) { foreach (var p in list) products[p.Id] = p; }
-        public static bool IsInitialized() { return products.Count > 0; }
 
         public static void Purchase(string productId)
         {

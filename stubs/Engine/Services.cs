@@ -15,7 +15,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
         public static void LogException(Exception e) { Console.WriteLine("Exception: " + e); }
     }
@@ -64,7 +63,6 @@ namespace UnityEngine
         }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
         public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
         public static string GetString(string key, string defaultValue = "") { return Values.TryGetValue(key, out var v) ? v : defaultValue; }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key, int defaultValue = 0) { return Values.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue; }
@@ -102,9 +100,8 @@ namespace UnityEngine
         public static readonly List<string> log = new List<string>();
         public AudioClip clip;
         public bool loop;
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; log.Add("Play:" + clip?.name); }
-        public void Stop() { isPlaying = false; log.Add("Stop:" + clip?.name); }
+        public void Play() { log.Add("Play:" + clip?.name); }
+        public void Stop() { log.Add("Stop:" + clip?.name); }
         public void PlayOneShot(AudioClip c) { log.Add("PlayOneShot:" + c?.name); }
     }
 
@@ -112,7 +109,6 @@ namespace UnityEngine
     {
         float alphaValue = 1;
         public float alpha { get { return alphaValue; } set { alphaValue = Math.Max(0, Math.Min(1, value)); } }
-        public bool interactable = true, blocksRaycasts = true;
     }
 
     /// <summary>
