@@ -368,9 +368,10 @@ public class BaccaratController : BaseGameController
         {
             case Constant.WAITING_NEW_ROUND_STATE:
                 prevBets.Clear();
-                // The finished round's confirmed bets become the rebet set before the screen is
-                // cleared.
+                // The finished round's confirmed bets become the rebet set, and the new round
+                // starts with none, before the screen is cleared.
                 prevBets.AddRange(currentBets);                
+                currentBets.Clear();
                 toast = new Toast(Constant.WAIT_FOR_NEW_ROUND);
                 ClearGameplay();
                 break;

@@ -91,14 +91,14 @@ public class SlotDialogLineSelect : BaseController
     }
 
     /// <summary>
-    /// Zero-based even indices are sent under the name Even. Example: 5 lines gives length 5/2 = 2
-    /// but needs 3 slots {0, 2, 4}.
+    /// Zero-based even indices are sent under the name Even: (Length + 1) / 2 of them, e.g. 5 lines
+    /// give {0, 2, 4}.
     /// </summary>
     public void OnEvenLinesClick()
     {
         CSSlotSetLines csSlotSetLines = new CSSlotSetLines();
         csSlotSetLines.tableInfo = Singleton<GameManager>.Instance.mainTableInfo;
-        var lineIds = new int[SlotController.allLines.Length / 2];
+        var lineIds = new int[(SlotController.allLines.Length + 1) / 2];
         int count = 0;
         for (int i = 0; i < SlotController.allLines.Length; i++)
         {
@@ -121,10 +121,6 @@ public class SlotDialogLineSelect : BaseController
         CSSlotSetLines csSlotSetLines = new CSSlotSetLines();
         csSlotSetLines.tableInfo = Singleton<GameManager>.Instance.mainTableInfo;
         var length = (SlotController.allLines.Length) / 2;
-        // This runs only when Length/2 equals 1, meaning 2 or 3 lines.
-        if ((SlotController.allLines.Length) / 2 == 1)
-            length += 1;
-
         var lineIds = new int[length];
         int count = 0;
         for (int i = 0; i < SlotController.allLines.Length; i++)

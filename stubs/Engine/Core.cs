@@ -176,9 +176,17 @@ namespace UnityEngine
         public void SetParent(Transform p, bool worldPositionStays)
         {
             bool was = gameObject.activeInHierarchy;
+            Vector3 worldPosition = position, worldScale = lossyScale;
+            Quaternion worldRotation = rotation;
             if (parentTransform != null) parentTransform.children.Remove(this);
             parentTransform = p;
             if (p != null) p.children.Add(this);
+            if (worldPositionStays)
+            {
+                rotation = worldRotation;
+                position = worldPosition;
+                localScale = p == null ? worldScale : Vector3.Scale(Inverse(p.lossyScale), worldScale);
+            }
             if (was != gameObject.activeInHierarchy && !gameObject.isAsset) Loop.Activated(gameObject, !was);
         }
         public void SetSiblingIndex(int index)
@@ -383,7 +391,7 @@ namespace UnityEngine
                 foreach (Transform child in go.transform) DestroyNow(child.gameObject);
                 bool wasActive = go.activeInHierarchy;
                 foreach (var c in go.components.ToArray()) DestroyComponent(c, wasActive);
-                go.transform.SetParent(null);
+                go.transform.SetParent(null, false);
                 go.destroyed = true;
                 objects.Remove(go);
             }

@@ -148,7 +148,7 @@ namespace UnityEngine
         static GameObject Build(JObject desc, Transform parent, int depth = 0)
         {
             var go = new GameObject((string)desc["name"] ?? "GameObject", true) { active = (bool?)desc["active"] ?? true };
-            if (parent != null) go.transform.SetParent(parent);
+            if (parent != null) go.transform.SetParent(parent, false);
             foreach (var c in desc["components"] ?? new JArray()) Add(go, TypeOf((string)c));
             foreach (JObject child in desc["children"] ?? new JArray()) Build(child, go.transform, depth);
             foreach (var p in (JObject)desc["fields"] ?? new JObject())
@@ -171,17 +171,25 @@ namespace UnityEngine
             return c;
         }
 
-        static object As(GameObject go, Type t) { return t == typeof(GameObject) || t == typeof(Object) ? go : Add(go, t); }
+        // A component that a field needs and the description does not list is added, with its own placeholders.
+        static object As(GameObject go, Type t, int depth)
+        {
+            if (t == typeof(GameObject) || t == typeof(Object)) return go;
+            bool listed = go.GetComponent(t) != null;
+            var c = Add(go, t);
+            if (!listed && go.isAsset) Fill(c, depth);
+            return c;
+        }
 
         static object Value(JToken v, Type t, GameObject owner, string name, int depth)
         {
             if (v.Type == JTokenType.Null) return null;
             if (v is JObject o)
             {
-                if (o["prefab"] != null) return As((GameObject)Load((string)o["prefab"], typeof(GameObject)), t);
-                if (o["ref"] != null) return As(owner.transform.Find((string)o["ref"]).gameObject, t);
+                if (o["prefab"] != null) return As((GameObject)Load((string)o["prefab"], typeof(GameObject)), t, depth);
+                if (o["ref"] != null) return As(owner.transform.Find((string)o["ref"]).gameObject, t, depth);
                 if (o["name"] == null) o["name"] = name;
-                return As(Build(o, owner.transform, depth), t);
+                return As(Build(o, owner.transform, depth), t, depth);
             }
             if (v is JArray a)
             {
@@ -198,9 +206,11 @@ namespace UnityEngine
         }
 
         // Unity gives every serialized array and list an empty value; the stand-in also gives each
-        // reference the description leaves out a blank placeholder.
+        // reference of a project script that the description leaves out a blank placeholder (an
+        // engine component's own references, such as a sprite or a clip, stay unset).
         static void Fill(Component c, int depth)
         {
+            if (c.GetType().Assembly == typeof(Component).Assembly) return;
             foreach (var f in Loop.SerializedFields(c.GetType()))
             {
                 var t = f.FieldType;
@@ -209,7 +219,7 @@ namespace UnityEngine
                 if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
                 else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) f.SetValue(c, Activator.CreateInstance(t));
                 else if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && depth < 3)
-                    f.SetValue(c, As(Build(new JObject { ["name"] = f.Name }, c.transform, depth + 1), t));
+                    f.SetValue(c, As(Build(new JObject { ["name"] = f.Name }, c.transform, depth + 1), t, depth + 1));
                 else if (typeof(Object).IsAssignableFrom(t) && !t.IsAbstract && !typeof(Component).IsAssignableFrom(t))
                 {
                     var asset = (Object)Activator.CreateInstance(t, true);
