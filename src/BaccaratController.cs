@@ -519,11 +519,12 @@ public class BaccaratController : BaseGameController
 
     private void ShowStatistics()
     {
-        // Rebuilds the history strip from the session, keeping only the last 21 results to match
-        // the limit used after each deal.
+        // Rebuilds the history strip and the counters from the session, keeping only the last 21
+        // results to match the limit used after each deal.
         AppUtils.RemoveAllChild(listStatistics);
         foreach (BaccaratHistory item in baccaratHistoryNumbers)
         {
+            item.number = 0;
             item.UpdateScore(currentSessionInfo.tableSession.statisticInfo.counts[(int)item.gate]);
         }
 

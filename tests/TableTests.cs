@@ -120,6 +120,9 @@ public class TableTests : TestGame
 			Assert.Equal(2, ((GameObject[])D.cardDecks)[1].GetComponentsInChildren<Card>().Length);
 			Assert.Equal(21, ((GameObject)D.listStatistics).transform.childCount);
 			Assert.Equal("4", ((BaccaratHistory[])D.baccaratHistoryNumbers)[1].lblScore.text);
+			// A session again (as on every resume) shows its totals, not twice them.
+			Push("SC_BCR_SESSION", new { tableSession = s });
+			Assert.Equal("4", ((BaccaratHistory[])D.baccaratHistoryNumbers)[1].lblScore.text);
 		} else if (id == ROU) {
 			Assert.NotNull(Cell(17).GetComponent<_2dxFX_Fire>());
 		} else {
