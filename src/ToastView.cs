@@ -38,12 +38,12 @@ public class ToastView : BaseDialog<Toast, ToastView>
         fadeView.transform.localScale = 2 * Vector3.one;
         textContent.transform.localScale = Vector3.zero;
 
-        Sequence mySequence = DOTween.Sequence();
+        Sequence mySequence = DOTween.Sequence().SetTarget(gameObject);
         mySequence.Append(textContent.transform.DOScale(1.1f, 0.3f));
         mySequence.Append(textContent.transform.DOScale(1f, 0.1f));
         mySequence.Play();
 
-        Sequence mySequence1 = DOTween.Sequence();
+        Sequence mySequence1 = DOTween.Sequence().SetTarget(gameObject);
 
         mySequence1.Append(fadeView.transform.DOScale(1, 0.3f));
         // data.type acts as the total visible time in seconds; 0.6 s goes to the grow and shrink

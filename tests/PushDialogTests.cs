@@ -134,7 +134,10 @@ public class PushDialogTests : TestGame
 		Assert.NotNull(Find<DialogEventPrefab>());
 		Assert.Equal(new[] { "UP_LEVEL", "POPUP", "GET_COIN_1", "POPUP" }.Select(s => "PlayOneShot:" + s), AudioSource.log);
 
-		ToastView toast = Shown<ToastView>(new Toast("Đã lưu"));
+		ToastView toast = Shown<ToastView>(new Toast("Đã gửi"));
+		Loop.Run(0.5f);
+		// A second toast on the live one gets its whole time.
+		Assert.Same(toast, Shown<ToastView>(new Toast("Đã lưu")));
 		Assert.Equal("Đã lưu", toast.textContent.text);
 		Loop.Run(0.9f);
 		Assert.False(toast == null);
