@@ -7,21 +7,14 @@ using Xunit;
 // Issue 5: the account dialogs, opened as the lobby would, against the server stand-in.
 public class AccountTests : TestGame
 {
-	static T Open<T>(AbstractDialogData data) where T : UnityEngine.Object
-	{
-		DialogService.Instance.ShowDialog(data);
-		Loop.Step();
-		return Find<T>();
-	}
-
 	static T OpenTab<T>(int tab) where T : TabViewBase
 	{
-		return Open<DialogFeaturePrefab>(new DialogFeature(tab)).tabViews.GetComponentInChildren<T>();
+		return Shown<DialogFeaturePrefab>(new DialogFeature(tab)).tabViews.GetComponentInChildren<T>();
 	}
 
 	static bool Notified(string text)
 	{
-		return Loop.RunUntil(() => Find<DialogNotifyPrefab>() != null && Find<DialogNotifyPrefab>().textContent.text == text, 5);
+		return Loop.RunUntil(() => NotifyText() == text, 5);
 	}
 
 	static void CloseNotice()
@@ -52,7 +45,7 @@ public class AccountTests : TestGame
 	public void FeatureTabsShowTheirViewsHistoryOpensItsDialogAndReviewHidesCards()
 	{
 		GameManager gm = LogIn("tabs");
-		DialogFeaturePrefab d = Open<DialogFeaturePrefab>(new DialogFeature(DialogFeature.TAB_PROFILE));
+		DialogFeaturePrefab d = Shown<DialogFeaturePrefab>(new DialogFeature(DialogFeature.TAB_PROFILE));
 		Assert.True(Selected(d.tabButtons[0]) && !Selected(d.tabButtons[1]));
 		Assert.NotNull(d.tabViews.GetComponentInChildren<ProfileView>());
 
@@ -77,7 +70,7 @@ public class AccountTests : TestGame
 		Loop.Step();
 		Assert.True(d == null);
 		gm.appConfig.waitingReview = true;
-		d = Open<DialogFeaturePrefab>(new DialogFeature(DialogFeature.TAB_CARD_TOP_UP));
+		d = Shown<DialogFeaturePrefab>(new DialogFeature(DialogFeature.TAB_CARD_TOP_UP));
 		Assert.False(d.tabButtons[3].gameObject.activeSelf);
 		Assert.True(Selected(d.tabButtons[2]));
 		store = d.tabViews.GetComponentInChildren<StoreView>();
@@ -203,7 +196,7 @@ public class AccountTests : TestGame
 	public void HistoryAsksEachTabsTypeAndPages()
 	{
 		LogIn("hist");
-		DialogHistoryPrefab h = Open<DialogHistoryPrefab>(new DialogHistory(DialogHistory.TAB_FREE_COIN));
+		DialogHistoryPrefab h = Shown<DialogHistoryPrefab>(new DialogHistory(DialogHistory.TAB_FREE_COIN));
 		ItemHistoryPrefab row = Rows<ItemHistoryPrefab>(h.listHistory, 1)[0];
 		Assert.Equal(new[] { "50.000", "50.000", "Tặng BIT tài khoản mới" }, new[] { row.textCoin, row.textBalance, row.textDescription }.Select(t => t.text));
 		Assert.StartsWith(DateTime.Now.ToString("dd/MM/yyyy"), row.textDate.text);
@@ -233,7 +226,7 @@ public class AccountTests : TestGame
 		LogIn("first");
 		NewDevice();
 		LogIn("me");
-		DialogTopRankPrefab t = Open<DialogTopRankPrefab>(new DialogTopRank(DialogTopRank.TAB_COIN));
+		DialogTopRankPrefab t = Shown<DialogTopRankPrefab>(new DialogTopRank(DialogTopRank.TAB_COIN));
 		ItemRankPrefab[] rows = Rows<ItemRankPrefab>(t.list, 2);
 		Assert.Equal(new[] { "1", "first", "50000", "2", "me", "50000" }, rows.SelectMany(r => new[] { r.textRank, r.textName, r.textValue }).Select(x => x.text));
 		Assert.Equal(Color.green, rows[1].textName.color);
@@ -256,7 +249,7 @@ public class AccountTests : TestGame
 	public void MailOpensMarksReadAndDeletes()
 	{
 		LogIn("mail");
-		DialogMailPrefab m = Open<DialogMailPrefab>(new DialogMail());
+		DialogMailPrefab m = Shown<DialogMailPrefab>(new DialogMail());
 		ItemMailPrefab row = Rows<ItemMailPrefab>(m.listMail, 1)[0];
 		Assert.StartsWith("<color=#ffae00ff>Chào mừng:</color>", row.textContent.text);
 		Assert.False(m.textNoMailBoxFound.activeSelf);
@@ -270,7 +263,7 @@ public class AccountTests : TestGame
 		m.buttonClose.Click();
 		Loop.Step();
 
-		m = Open<DialogMailPrefab>(new DialogMail());
+		m = Shown<DialogMailPrefab>(new DialogMail());
 		row = Rows<ItemMailPrefab>(m.listMail, 1)[0];
 		Assert.StartsWith("<color=#ffae00AA>", row.textContent.text);
 		row.GetComponent<Button>().Click();
@@ -290,7 +283,7 @@ public class AccountTests : TestGame
 	public void GiftCodeShowsTheServersAnswerAndCreditsOnce()
 	{
 		GameManager gm = LogIn("gift");
-		DialogGiftCodePrefab g = Open<DialogGiftCodePrefab>(new DialogGiftCode());
+		DialogGiftCodePrefab g = Shown<DialogGiftCodePrefab>(new DialogGiftCode());
 		g.buttonOk.Click();
 		Assert.True(Notified("Trường không được để trống"));
 		g.inputGiftCode.text = "NOPE";

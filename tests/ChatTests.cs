@@ -86,7 +86,7 @@ public class ChatTests : TestGame
 		Assert.Equal("<color=#FFA07AFF>bob:</color> <color=#FFFFFFFF>Chao ann</color>", Rows(chat)[3].text);
 
 		Receive("SC_CHAT2", new { status = 1, msg = "Tin nhắn không được để trống" });
-		Assert.Equal("Tin nhắn không được để trống", Find<DialogNotifyPrefab>().textContent.text);
+		Assert.Equal("Tin nhắn không được để trống", NotifyText());
 		Assert.Equal(4, Rows(chat).Length);
 	}
 

@@ -69,7 +69,7 @@ public class MiniGameTests : TestGame
 		Assert.Equal(100, gm.me.coin);
 		d.buttonGates[MiniSicboConfig.Gate.SMALL].Click();
 		Assert.True(Loop.RunUntil(() => Find<DialogNotifyPrefab>() != null));
-		Assert.Equal("Không đủ BIT", Find<DialogNotifyPrefab>().textContent.text);
+		Assert.Equal("Không đủ BIT", NotifyText());
 
 		// Dice: no bets; the winning gate by the dice sum, and one result in the history.
 		Assert.True(Loop.RunUntil(() => d.dices[0].gameObject.activeSelf));

@@ -14,14 +14,6 @@ using Xunit;
 // Issue 4: the server's pushes and the common dialogs.
 public class PushDialogTests : TestGame
 {
-	// As the lobby or a table opens a dialog.
-	static T Shown<T>(AbstractDialogData d) where T : UnityEngine.Object
-	{
-		DialogService.Instance.ShowDialog(d);
-		Loop.Step();
-		return Find<T>();
-	}
-
 	static void Click(Button button)
 	{
 		button.Click();
@@ -305,7 +297,7 @@ public class PushDialogTests : TestGame
 		Assert.True(Loop.RunUntil(() => got != null));
 		Assert.Equal("GET Đào & Co ", asked[0]);
 		Assert.Equal(5L, got["coin"]);
-		Assert.Equal("Đã nhận", Find<DialogNotifyPrefab>().textContent.text);
+		Assert.Equal("Đã nhận", NotifyText());
 		Loop.Step();
 		Assert.Null(Find<LoadingPrefab>());
 
@@ -315,7 +307,7 @@ public class PushDialogTests : TestGame
 		Assert.True(Loop.RunUntil(() => got != null));
 		Assert.Equal("POST  code=WELCOME", asked[1]);
 		Assert.Equal(1L, got["status"]);
-		Assert.Equal("Gặp lỗi trong quá trình gửi dữ liệu. Xin vui lòng thử lại sau", Find<DialogNotifyPrefab>().textContent.text);
+		Assert.Equal("Gặp lỗi trong quá trình gửi dữ liệu. Xin vui lòng thử lại sau", NotifyText());
 		Loop.Step();
 		Assert.Null(Find<LoadingPrefab>());
 	}

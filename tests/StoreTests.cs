@@ -31,18 +31,6 @@ public class StoreTests : TestGame
 		return go.GetComponent<StoreView>();
 	}
 
-	static string ToastText()
-	{
-		ToastView toast = Find<ToastView>();
-		return toast == null ? null : toast.textContent.text;
-	}
-
-	static string NotifyText()
-	{
-		DialogNotifyPrefab notify = Find<DialogNotifyPrefab>();
-		return notify == null ? null : notify.textContent.text;
-	}
-
 	JObject LastSent(string id)
 	{
 		return (JObject)server.ReceivedOf(id).Last()["data"];

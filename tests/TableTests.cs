@@ -66,8 +66,6 @@ public class TableTests : TestGame
 	Player Me { get { return game.MainPlayer; } }
 	Cash[] Chips { get { return ((ToggleGroup)D.cashContainer).GetComponentsInChildren<Cash>(); } }
 	string CountText { get { return ((TextCountDown)D.lbTextCountDown).GetComponent<Text>().text; } }
-	static string ToastText { get { return Find<ToastView>().textContent.text; } }
-	static string NotifyText { get { return Find<DialogNotifyPrefab>().textContent.text; } }
 	GameObject Cell(int n) { return ((GameObject)D.gatesContainer).transform.GetChild(n).gameObject; }
 	GameObject Gate(int g) { return gameId == ROU ? ((GameObject)D.buttonBet).transform.Find("" + g).gameObject : ((GameObject[])D.gates)[g]; }
 	Cash[] In(int g) { return Gate(g).GetComponentsInChildren<Cash>(); }
@@ -129,7 +127,7 @@ public class TableTests : TestGame
 			Assert.Equal("d4", ((SicboBowl)D.bowl).dices[2].GetComponent<Image>().sprite.name);
 			Assert.Equal(10, ((SicboStatistic)D.statistic).list.transform.childCount);
 		}
-		Assert.Equal("PLACE YOUR BET", ToastText);
+		Assert.Equal("PLACE YOUR BET", ToastText());
 		Assert.Equal("8", CountText);
 	}
 
@@ -141,7 +139,7 @@ public class TableTests : TestGame
 		Assert.True(Loop.RunUntil(() => In(G).Length == 1));
 		AudioSource.log.Clear();
 		State(0, 5000);
-		Assert.Equal("WAIT FOR NEXT GAME", ToastText);
+		Assert.Equal("WAIT FOR NEXT GAME", ToastText());
 		Loop.Run(0.6f);
 		Assert.Empty(In(G));
 		GameObject panel = ((TextCountDown)D.lbTextCountDown).transform.parent.gameObject;
@@ -150,7 +148,7 @@ public class TableTests : TestGame
 		if (id == SB) Assert.Equal("WAIT FOR NEXT GAME", ((Text)D.textState).text);
 
 		State(1, 10000);
-		Assert.Equal("PLACE YOUR BET", ToastText);
+		Assert.Equal("PLACE YOUR BET", ToastText());
 		Loop.Run(1.1f);
 		Assert.Equal("7", CountText);
 		Assert.True(panel.activeSelf);
@@ -188,7 +186,7 @@ public class TableTests : TestGame
 		}
 
 		Push("SC_" + P + "_BET", new { status = 1, msg = "Không đủ BIT", gate = G });
-		Assert.Equal("Không đủ BIT", NotifyText);
+		Assert.Equal("Không đủ BIT", NotifyText());
 	}
 
 	[Theory, InlineData(BCR), InlineData(ROU), InlineData(SB)]
@@ -216,7 +214,7 @@ public class TableTests : TestGame
 		State(0, 5000);
 		State(1, 10000);
 		Rebet();
-		Assert.Equal("Không đủ BIT", NotifyText);
+		Assert.Equal("Không đủ BIT", NotifyText());
 	}
 
 	[Theory, InlineData(BCR), InlineData(ROU), InlineData(SB)]
@@ -230,7 +228,7 @@ public class TableTests : TestGame
 			Push("SC_BCR_DEAL_CARD", new { cardDeckInfos = new[] { new { cardIds = new[] { 0, 5, 9 } }, new { cardIds = new[] { 8, 13 } } },
 				cardScores = new[] { 5, 3, 8 }, gateWins = new[] { G }, resType = 6 });
 			Loop.Run(3.2f);
-			Assert.Equal(Constant.ADDITIONAL_PLAYER_CARD, ToastText);
+			Assert.Equal(Constant.ADDITIONAL_PLAYER_CARD, ToastText());
 			Loop.Run(3.2f);
 			Assert.Equal(new[] { 3, 2 }, ((GameObject[])D.cardDecks).Select(d => d.GetComponentsInChildren<Card>().Length));
 			Assert.Equal(new[] { "8", "3" }, ((BaccaratScore[])D.scores).Select(s => s.lblScore.text));

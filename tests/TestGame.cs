@@ -65,6 +65,26 @@ public abstract class TestGame : IDisposable
 		return Loop.RunUntil(() => server.ReceivedOf(id).Count >= n, 5);
 	}
 
+	/// <summary>As the lobby or a table opens a dialog: through DialogService, then one frame.</summary>
+	protected static T Shown<T>(AbstractDialogData d) where T : UnityEngine.Object
+	{
+		DialogService.Instance.ShowDialog(d);
+		Loop.Step();
+		return Find<T>();
+	}
+
+	protected static string NotifyText()
+	{
+		DialogNotifyPrefab notify = Find<DialogNotifyPrefab>();
+		return notify == null ? null : notify.textContent.text;
+	}
+
+	protected static string ToastText()
+	{
+		ToastView toast = Find<ToastView>();
+		return toast == null ? null : toast.textContent.text;
+	}
+
 	protected static T Find<T>() where T : UnityEngine.Object
 	{
 		return UnityEngine.Object.FindObjectOfType<T>();
