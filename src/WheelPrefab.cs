@@ -71,8 +71,6 @@ public class WheelPrefab : BaseTable<MiniGame, WheelPrefab>
 		if (res.ticketInfo != null)
 		{
 			text = string.Format("+1 vé {0} BIT", AppUtils.FormatCoin(res.ticketInfo.value));
-			// The store's cached list lacks the new ticket, so it is loaded again on the next opening.
-			GameManager.Instance.sCListInApp = null;
 		}
 		else if (res.getFreeSpin > 0)
 		{
