@@ -104,9 +104,7 @@ public partial class Server
 
     void On(string id, Action<Conn, JObject> h) { handlers[id] = h; }
 
-    /// <summary>Every request received, in order, as {"id":..,"data":..} (a copy).</summary>
-    public List<JObject> Received { get { lock (received) return new List<JObject>(received); } }
-
+    /// <summary>The requests received with that id, in order, as {"id":..,"data":..}.</summary>
     public List<JObject> ReceivedOf(string id) { lock (received) return received.Where(m => (string)m["id"] == id).ToList(); }
 
     public void Start()
