@@ -86,8 +86,10 @@ public class ConnectionManager : Singleton<ConnectionManager>
 
 	void Update()
 	{
+		// Only the lines already queued: a reply to a request sent while handling them waits for the
+		// next frame, when the object that sent it has started and listens.
 		string line;
-		while (received.TryDequeue(out line)) {
+		for (int n = received.Count; n > 0 && received.TryDequeue(out line); n--) {
 			if (line == null) {
 				AppUtils.Log(TAG, "Disconnected");
 				Dropped();

@@ -250,6 +250,8 @@ namespace UnityEngine
         internal static readonly List<Object> toDestroy = new List<Object>();
         internal static readonly ConcurrentQueue<Action> posted = new ConcurrentQueue<Action>();
         internal static bool buildingAsset;
+        /// <summary>HTTP requests on their way: RunUntil holds game time until their replies are posted.</summary>
+        internal static int downloads;
 
         /// <summary>Runs an action on the frame loop, from any thread.</summary>
         public static void Post(Action action) { posted.Enqueue(action); }
@@ -284,14 +286,18 @@ namespace UnityEngine
             toDestroy.Clear();
         }
 
-        /// <summary>Steps frames (sleeping a millisecond between them, for replies from other threads) until the condition holds or the time is up.</summary>
+        /// <summary>
+        /// Steps frames (sleeping a millisecond between them, for replies from other threads) until the condition
+        /// holds or the time is up; while an HTTP request is on its way the frames take no game time, so a timer
+        /// cannot run out before its reply however slow the machine is.
+        /// </summary>
         public static bool RunUntil(Func<bool> condition, float timeoutSeconds = 10)
         {
             var end = DateTime.UtcNow.AddSeconds(timeoutSeconds);
             while (!condition())
             {
                 if (DateTime.UtcNow > end) return false;
-                Step();
+                Step(System.Threading.Volatile.Read(ref downloads) > 0 ? 0 : 0.02f);
                 System.Threading.Thread.Sleep(1);
             }
             return true;

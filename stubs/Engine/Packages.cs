@@ -52,12 +52,17 @@ namespace BestHTTP
         {
             if (fields.Count > 0) message.Content = new FormUrlEncodedContent(fields);
             if (message.Content != null && contentType != null) message.Content.Headers.ContentType = System.Net.Http.Headers.MediaTypeHeaderValue.Parse(contentType);
+            System.Threading.Interlocked.Increment(ref Loop.downloads);
             client.SendAsync(message).ContinueWith(async task =>
             {
-                HTTPResponse response = null;
-                if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
-                    response = new HTTPResponse { StatusCode = (int)task.Result.StatusCode, Data = await task.Result.Content.ReadAsByteArrayAsync() };
-                Loop.Post(() => callback?.Invoke(this, response));
+                try
+                {
+                    HTTPResponse response = null;
+                    if (task.Status == System.Threading.Tasks.TaskStatus.RanToCompletion)
+                        response = new HTTPResponse { StatusCode = (int)task.Result.StatusCode, Data = await task.Result.Content.ReadAsByteArrayAsync() };
+                    Loop.Post(() => callback?.Invoke(this, response));
+                }
+                finally { System.Threading.Interlocked.Decrement(ref Loop.downloads); }
             });
             return this;
         }
