@@ -228,13 +228,17 @@ public static class AppUtils
 	}
 
 	/// <summary>
-	/// Downloads the image into the RawImage; a failed download leaves it as it was.
+	/// Downloads the image into the RawImage; a failed download leaves it as it was, and one that comes
+	/// after the RawImage was destroyed is dropped.
 	/// </summary>
 	public static void LoadImage(RawImage image, string url)
 	{
 		new HTTPRequest(new Uri(url), HTTPMethods.Get, (request, response) => {
-			if (response == null || !response.IsSuccess || image == null) {
+			if (response == null || !response.IsSuccess) {
 				Log("AppUtils", "Cannot load image " + url);
+				return;
+			}
+			if (image == null) {
 				return;
 			}
 			Texture2D texture = new Texture2D(2, 2);

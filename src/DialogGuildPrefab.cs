@@ -12,11 +12,11 @@ public class DialogGuildPrefab : BaseDialog<DialogGuild, DialogGuildPrefab>
     public ToggleGroup tabContainer;
 
     /// <summary>
-    /// Start always replaces data with a Baccarat guide before building tabs, so whatever gameId
-    /// the opener passed is overwritten.
+    /// Start builds a Baccarat guide only when no opener has shown one; an opener's gameId stays.
     /// </summary>
     public void Start()
     {
+        if (data != null) return;
         data = new DialogGuild(GameId.BACCARAT);
         Init();
     }

@@ -95,6 +95,9 @@ public class ChatTests : TestGame
 	{
 		LogIn("dan");
 		TableInfo table = new TableInfo { gameId = (int)GameId.BACCARAT, tableId = 1 };
+		StringWriter log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
 		DialogService.Instance.ShowDialog(new EmojiView(table, new Vector2(440, 70)));
 		EmojiViewPrefab view = Find<EmojiViewPrefab>();
 		Loop.Step();
@@ -109,6 +112,10 @@ public class ChatTests : TestGame
 		Assert.Equal((2, 1), ((int)data["tableInfo"]["gameId"], (int)data["tableInfo"]["tableId"]));
 		Loop.Step();
 		Assert.True(view == null);
+		// The images that come after the picker closed are dropped without a word.
+		Assert.True(Loop.RunUntil(() => Loop.downloads == 0));
+		Console.SetOut(console);
+		Assert.DoesNotContain("Cannot load image", log.ToString());
 	}
 
 	[Fact]

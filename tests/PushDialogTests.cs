@@ -222,14 +222,13 @@ public class PushDialogTests : TestGame
 	}
 
 	[Fact]
-	public void GuideHasATabPerGameWithBaccaratOn()
+	public void GuideHasATabPerGameWithItsGameOn()
 	{
-		// Held by the lobby scene: its own Start builds the tabs (opened through ShowDialog it would build them twice).
-		DialogGuildPrefab guide = DialogGuildPrefab.Instance;
+		DialogGuildPrefab guide = Shown<DialogGuildPrefab>(new DialogGuild(GameId.ROULETTE));
 		Loop.Step();
 		GuildTab[] tabs = guide.tabContainer.GetComponentsInChildren<GuildTab>();
 		Assert.Equal(Enum.GetNames(typeof(GameId)), tabs.Select(t => t.name));
-		Assert.Equal(new[] { "BACCARAT" }, tabs.Where(t => t.toggle.isOn).Select(t => t.name));
+		Assert.Equal(new[] { "ROULETTE" }, tabs.Where(t => t.toggle.isOn).Select(t => t.name));
 		Assert.All(tabs, t => Assert.Same(guide.tabContainer, t.toggle.group));
 		Click(guide.buttonClose);
 		Assert.True(guide == null);
