@@ -28,6 +28,7 @@ public class CoreTests : TestGame
 		Assert.True(Loop.RunUntil(() => gm.currentScene == EScene.Home));
 		Assert.Equal("alice", gm.me.username);
 		Assert.NotNull(gm.settingInfo);
+		Assert.True(Sent("CS_REGISTER_GCM"));
 		Assert.Single(server.ReceivedOf("CS_REGISTER_GCM"));
 		Assert.NotNull(AppUtils.GetAccessToken());
 
