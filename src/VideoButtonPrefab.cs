@@ -20,6 +20,7 @@ public class VideoButtonPrefab : BaseDialog<VideoButton, VideoButtonPrefab>
         gameObject.transform.localPosition = StartPos;
 
         GetComponent<Button>().onClick.AddListener(OnClick);
+        EasyMobile.Advertising.RewardedAdCompleted += OnRewardedAdCompleted;
 
         if(GameManager.Instance.sCVideoReward != null) 
         {
@@ -99,6 +100,18 @@ public class VideoButtonPrefab : BaseDialog<VideoButton, VideoButtonPrefab>
         {
             EasyMobile.Advertising.ShowRewardedAd();
         }
+    }
+
+    public override void OnDestroy()
+    {
+        base.OnDestroy();
+        EasyMobile.Advertising.RewardedAdCompleted -= OnRewardedAdCompleted;
+    }
+
+    // The ad has been watched: the server grants its coin.
+    private void OnRewardedAdCompleted(EasyMobile.RewardedAdNetwork network, EasyMobile.AdPlacement placement)
+    {
+        SendMessage(new CSReceiveCoinVideoReward());
     }
 
     [Message("SC_VIDEO_REWARD", true)]

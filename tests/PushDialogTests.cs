@@ -69,6 +69,8 @@ public class PushDialogTests : TestGame
 	public void PlayerStatePushesAreKept()
 	{
 		GameManager gm = LogIn("eve");
+		// The server's own pushes after login (SC_UNREAD, then SC_VIDEO_REWARD) come first.
+		Assert.True(Loop.RunUntil(() => gm.sCVideoReward != null));
 		Receive("SC_UPDATE_COIN", new { coin = 1234 });
 		Receive("SC_UPDATE_EXP", new { exp = 300, needExp = 2000, progress = 0.15f });
 		Assert.Equal(1234, gm.me.coin);

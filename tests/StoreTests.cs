@@ -140,48 +140,55 @@ public class StoreTests : TestGame
 	}
 
 	[Fact]
-	public void VideoButtonCountsDownAndShowsAReadyAdOnlyAfterTheDeadline()
+	public void VideoButtonShowsAReadyAdAfterTheWaitAndClaimsItsCoin()
 	{
-		LogIn("dan");
+		GameManager gm = LogIn("dan");
 		Singleton<DialogService>.Instance.ShowDialog(new VideoButton());
 		VideoButtonPrefab video = VideoButtonPrefab.Instance;
 		Button button = video.GetComponent<Button>();
 		Text countDown = video.lblCountDown.GetComponent<Text>();
 		int shown = Advertising.rewardedAdsShown;
-		Advertising.rewardedAdReady = true;
+		Advertising.rewardedAdReady = false;
 
-		Receive("SC_VIDEO_REWARD", new { status = 0, state = 0 });
-		Assert.Equal(0.5f, video.GetComponent<CanvasGroup>().alpha);
-		Assert.False(video.timeContainer.activeSelf);
-		button.Click();
-
-		Receive("SC_VIDEO_REWARD", new { status = 0, state = 1, expired = 2500 });
+		// The server's state after login: a video may be watched now, but no ad is ready.
+		Assert.True(Loop.RunUntil(() => gm.sCVideoReward != null));
 		Assert.Equal(1f, video.GetComponent<CanvasGroup>().alpha);
-		Assert.True(video.timeContainer.activeSelf);
-		Assert.Equal("2", countDown.text);
 		button.Click();
-		Loop.Run(1);
-		Assert.Equal("1", countDown.text);
-		Loop.Run(1);
-		Assert.False(video.timeContainer.activeSelf);
 		Assert.Equal(shown, Advertising.rewardedAdsShown);
 
-		// Past the deadline: no ad ready, nothing; a ready one is shown.
-		Receive("SC_VIDEO_REWARD", new { status = 0, state = 1, expired = 0 });
-		Advertising.rewardedAdReady = false;
-		button.Click();
+		// The click that ends a drag does nothing; the next one shows the ready ad, whose coin is claimed.
+		long coin = gm.me.coin;
 		Advertising.rewardedAdReady = true;
-		button.Click();
-		Assert.Equal(shown + 1, Advertising.rewardedAdsShown);
-
-		// The click that ends a drag does nothing; the next one shows the ad.
 		video.OnMouseDown();
 		video.transform.localPosition += new Vector3(10, 0, 0);
 		video.OnMouseDrag();
 		button.Click();
-		Assert.Equal(shown + 1, Advertising.rewardedAdsShown);
+		Assert.Equal(shown, Advertising.rewardedAdsShown);
 		button.Click();
-		Assert.Equal(shown + 2, Advertising.rewardedAdsShown);
+		Assert.Equal(shown + 1, Advertising.rewardedAdsShown);
+		Assert.True(Loop.RunUntil(() => gm.me.coin == coin + 1000 && video.timeContainer.activeSelf));
+		Assert.InRange(int.Parse(countDown.text), 299, 300);
+
+		// During the wait a ready ad is not shown.
+		Advertising.rewardedAdReady = true;
+		button.Click();
+		Assert.Equal(shown + 1, Advertising.rewardedAdsShown);
+		Assert.Single(server.ReceivedOf("CS_RECEIVE_COIN_VIDEO_REWARD"));
+
+		// State 0 dims the button and shows no ad; a short wait counts down and hides.
+		Receive("SC_VIDEO_REWARD", new { status = 0, state = 0 });
+		Assert.Equal(0.5f, video.GetComponent<CanvasGroup>().alpha);
+		Assert.False(video.timeContainer.activeSelf);
+		button.Click();
+		Assert.Equal(shown + 1, Advertising.rewardedAdsShown);
+		Receive("SC_VIDEO_REWARD", new { status = 0, state = 1, expired = 2500 });
+		Assert.Equal(1f, video.GetComponent<CanvasGroup>().alpha);
+		Assert.Equal("2", countDown.text);
+		Loop.Run(1);
+		Assert.Equal("1", countDown.text);
+		Loop.Run(1);
+		Assert.False(video.timeContainer.activeSelf);
+		Advertising.rewardedAdReady = false;
 	}
 
 	[Fact]

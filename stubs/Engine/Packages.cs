@@ -77,9 +77,22 @@ namespace EasyMobile
         public static bool rewardedAdReady;
         /// <summary>How many rewarded ads were shown.</summary>
         public static int rewardedAdsShown;
+        /// <summary>Raised when a shown rewarded ad has been watched to its end.</summary>
+        public static event Action<RewardedAdNetwork, AdPlacement> RewardedAdCompleted;
         public static bool IsRewardedAdReady() { return rewardedAdReady; }
-        public static void ShowRewardedAd() { if (rewardedAdReady) rewardedAdsShown++; }
+
+        /// <summary>Shows a ready ad, which is then used up, and reports it watched.</summary>
+        public static void ShowRewardedAd()
+        {
+            if (!rewardedAdReady) return;
+            rewardedAdReady = false;
+            rewardedAdsShown++;
+            RewardedAdCompleted?.Invoke(RewardedAdNetwork.None, null);
+        }
     }
+
+    public enum RewardedAdNetwork { None }
+    public class AdPlacement { }
 
     public enum IAPProductType { Consumable, NonConsumable, Subscription }
     public enum IAPStore { GooglePlay, AppleAppStore }

@@ -1,5 +1,5 @@
 // The game server stand-in (a plain replacement of the real game server, for local runs and tests):
-// session, login, logout, settings, profile, avatars, daily reward, history, ranks, inbox, gift code.
+// session, login, logout, settings, profile, avatars, daily reward, history, ranks, inbox, gift code, video reward.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,6 +11,7 @@ public partial class Server
 {
     static readonly string[] Avatars = { "1.png", "2.png", "3.png", "4.png", "5.png", "6.png", "7.png", "8.png" };
     const int DAILY_DAYS = 7;
+    const long VIDEO_COIN = 1000, VIDEO_WAIT_MS = 5 * 60 * 1000;
 
     void AccountHandlers()
     {
@@ -29,6 +30,7 @@ public partial class Server
         On("CS_READ_INBOX", ReadInbox);
         On("CS_DELETE_INBOX", DeleteInbox);
         On("CS_ENTER_GIFT_CODE", EnterGiftCode);
+        On("CS_RECEIVE_COIN_VIDEO_REWARD", ReceiveVideoReward);
     }
 
     JObject AppConfig()
@@ -104,6 +106,7 @@ public partial class Server
         if (old != null && old != u && !conns.Any(x => x.User == old)) LeaveAllTables(old);
         Send(c, "SC_LOGIN", Ok("accessToken", u.Token, "detailUserInfo", Detail(u), "settingInfo", u.Setting));
         PushUnread(u);
+        PushVideo(u);
     }
 
     void Logout(Conn c, JObject d)
@@ -264,5 +267,21 @@ public partial class Server
         Credit(c.User, opt.GiftCodeCoin, TYPE_FREE_COIN, "Mã quà tặng " + known);
         Send(c, "SC_ENTER_GIFT_CODE", Ok("code", code, "coin", opt.GiftCodeCoin, "msg", "Nhập mã thành công, bạn nhận được " + opt.GiftCodeCoin.ToString("N0", System.Globalization.CultureInfo.InvariantCulture) + " BIT"));
         PushCoin(c.User);
+    }
+
+    /// <summary>The video button's state: the coin of a video and the milliseconds until one may be watched.</summary>
+    void PushVideo(User u) { ToUser(u, "SC_VIDEO_REWARD", Ok("state", 1, "coin", VIDEO_COIN, "expired", Math.Max(0, u.NextVideo - Now()))); }
+
+    /// <summary>A watched video earns its coin once the wait is over; the next one waits again.</summary>
+    void ReceiveVideoReward(Conn c, JObject d)
+    {
+        User u = c.User;
+        if (Now() >= u.NextVideo)
+        {
+            Credit(u, VIDEO_COIN, TYPE_FREE_COIN, "Xem video");
+            u.NextVideo = Now() + VIDEO_WAIT_MS;
+            PushCoin(u);
+        }
+        PushVideo(u);
     }
 }

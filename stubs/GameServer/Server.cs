@@ -44,7 +44,7 @@ class User
 {
     public int Id, Level = 1, DailyClaimed, FreeSpins;
     public string UserName, Password, Name, Avatar = "1.png", Email = "", Country = "VN", Token, RegId;
-    public long Coin, Exp, Piggy, SlotBet;
+    public long Coin, Exp, Piggy, SlotBet, NextVideo;
     public DateTime LastDaily = DateTime.MinValue;
     public JObject Setting;
     public List<Mail> Inbox = new List<Mail>();
