@@ -294,7 +294,7 @@ public partial class Server
                         NetworkStream s = client.GetStream();
                         var reader = new StreamReader(s, Encoding.ASCII);
                         while (!string.IsNullOrEmpty(reader.ReadLine())) { }
-                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Type: image/png\r\nContent-Length: " + Png.Length + "\r\n\r\n");
+                        byte[] head = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nConnection: close\r\nContent-Type: image/png\r\nContent-Length: " + Png.Length + "\r\n\r\n");
                         s.Write(head.Concat(Png).ToArray(), 0, head.Length + Png.Length);
                     }
                 }
