@@ -48,9 +48,18 @@ public class API
         var httpRequest = new HTTPRequest(new Uri(url),
             method, (request, response) =>
             {
-                // Expects a JSON object as the body; the reply must deserialize to a dictionary.
-                var res =
-                    JsonConvert.DeserializeObject<Dictionary<string, object>>(response.DataAsText);
+                // Expects a JSON object as the body; a failed request (no response) or any other
+                // body gives an empty reply, shown with the fallback text below.
+                Dictionary<string, object> res = null;
+                try
+                {
+                    if (response != null)
+                        res = JsonConvert.DeserializeObject<Dictionary<string, object>>(response.DataAsText);
+                }
+                catch (JsonException)
+                {
+                }
+                res = res ?? new Dictionary<string, object>();
                 // When the reply has no "msg", a fixed fallback text is shown.
                 var msg = res.ContainsKey("msg")
                     ? res["msg"].ToString()

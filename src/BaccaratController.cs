@@ -129,8 +129,9 @@ public class BaccaratController : BaseGameController
 
                 float originInteval = 104f;
                 // Each new card sits one card width (208) further out than the last, starting half
-                // a width (104) from the deck centre: children 1,2,3 give 312, 520, 728.
-                int interval = (int)(originInteval + cardDeck.transform.childCount * 208f);
+                // a width (104) from the deck centre. The card is already a child, so the cards
+                // before it are childCount - 1: children 1,2,3 give 104, 312, 520, as when dealt.
+                int interval = (int)(originInteval + (cardDeck.transform.childCount - 1) * 208f);
 
                 // Decks right of centre spread right, others spread left, so the two hands grow
                 // away from each other.
@@ -471,8 +472,13 @@ public class BaccaratController : BaseGameController
             var cashes = gate.GetComponentsInChildren<Cash>();
             foreach (var cash in cashes)
             {
-                // Single throws unless exactly one seated player owns the chip.
-                Player player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == cash.userId);
+                // A chip whose owner has left the table has no seat to go to and is taken away.
+                Player player = GetPlayer(cash.userId);
+                if (player == null)
+                {
+                    Destroy(cash.gameObject);
+                    continue;
+                }
 
                 cash.transform.SetParent(player.infoView.transform);
                 cash.Move(Vector2.zero, () =>
@@ -494,8 +500,9 @@ public class BaccaratController : BaseGameController
         foreach (CoinCheckout coinCheckout in results.coinCheckouts)
         {
             
-            Player player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == coinCheckout.userId);
-            player.UpdateCoin(coinCheckout.coin, coinCheckout.balance);            
+            Player player = GetPlayer(coinCheckout.userId);
+            if (player != null)
+                player.UpdateCoin(coinCheckout.coin, coinCheckout.balance);            
         }
     }
 

@@ -2,7 +2,7 @@
 public class CSGetTopRank : MessageOut
 {
     public const int TYPE_COIN= 0;
-    public const int TYPE_LEVEL = 0;
+    public const int TYPE_LEVEL = 1;
     /// <summary>
     /// type selects the ranking; page and pageSize set the slice returned.
     /// </summary>

@@ -43,27 +43,16 @@ public class DialogSettingPrefab : BaseDialog<DialogSetting, DialogSettingPrefab
 		buttonMusic.GetComponent<Image>().sprite = (AppUtils.IsOnMusic() ? toggleOn : toggleOff);
 		buttonNotification.GetComponent<Image>().sprite = (AppUtils.IsOnNotification() ? toggleOn : toggleOff);
 
-		// Replaying the star handler restores the highlight, but it also re-saves the vote and
-		// sends an update; a stored 5 also opens the store page again each time the dialog opens.
-		// Values outside 1..5 leave all stars as laid out in the prefab.
+		// The stored vote only restores the highlight, as the star handlers fill it, without
+		// saving or sending it again. Values outside 1..5 leave all stars as laid out in the prefab.
 		int voteStar = AppUtils.GetVoteStar();
-		switch (voteStar)
+		if (voteStar >= 1 && voteStar <= 5)
 		{
-			case 1:
-				OnStar1Click();
-				break;
-			case 2:
-				OnStar2Click();
-				break;
-			case 3:
-				OnStar3Click();
-				break;
-			case 4:
-				OnStar4Click();
-				break;
-			case 5:
-				OnStar5Click();
-				break;
+			Button[] stars = { buttonStar1, buttonStar2, buttonStar3, buttonStar4, buttonStar5 };
+			for (int i = 0; i < stars.Length; i++)
+			{
+				stars[i].GetComponent<Image>().sprite = i < voteStar ? starEnable : starDisable;
+			}
 		}
 	}
 

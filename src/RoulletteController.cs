@@ -270,9 +270,13 @@ public class RoulletteController : BaseGameController
                 Cash[] cashInRoulettes = gate.GetComponentsInChildren<Cash>();
                 foreach (Cash cash in cashInRoulettes)
                 {
-                    // Single throws if no seated player owns the chip, for example a player who
-                    // has left. That stops the rest of the coroutine, including the coin updates.
-                    Player player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == cash.userId);
+                    // A chip whose owner has left the table has no seat to go to and is taken away.
+                    Player player = GetPlayer(cash.userId);
+                    if (player == null)
+                    {
+                        Destroy(cash.gameObject);
+                        continue;
+                    }
                     cash.transform.SetParent(player.infoView.transform);
                     cash.Move(Vector2.zero, () =>
                     {
@@ -292,8 +296,9 @@ public class RoulletteController : BaseGameController
             // update coin
             foreach (CoinCheckout item in result.coinCheckouts)
             {
-                Player player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == item.userId);
-                player.UpdateCoin(item.coin, item.balance);
+                Player player = GetPlayer(item.userId);
+                if (player != null)
+                    player.UpdateCoin(item.coin, item.balance);
             } 
         }
     }

@@ -85,9 +85,9 @@ public class SicboBowl : MonoBehaviour
         this.gameObject.transform.DOLocalMove(dicePos, 0.5f).OnComplete(() =>
         {
             SingletonPrefab<SoundManager>.Instance.PlaySound(SoundManager.Sound.DICE_OPEN);
-            // The bowl lifts 1000 units above placePos to uncover the dice, and finishAction fires
-            // only once the whole board is back in its parked place.
-            this.bowl.transform.DOLocalMove(placePos + new Vector2(0, 1000), 2).OnComplete(
+            // The bowl lifts 1000 units above its rest place to uncover the dice, and finishAction
+            // fires only once the whole board is back in its parked place.
+            this.bowl.transform.DOLocalMove(bowlPlacePos + new Vector2(0, 1000), 2).OnComplete(
                 () =>
                 {
                     this.gameObject.transform.DOLocalMove(placePos, 0.5f);

@@ -332,8 +332,13 @@ public class SicboController : BaseGameController
             Cash[] cashes = gate.GetComponentsInChildren<Cash>();
             foreach (var cash in cashes)
             {
-                // Single throws if the chip's owner is not seated or appears more than once.
-                var player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == cash.userId);
+                // A chip whose owner has left the table has no seat to go to and is taken away.
+                var player = GetPlayer(cash.userId);
+                if (player == null)
+                {
+                    Destroy(cash.gameObject);
+                    continue;
+                }
                 cash.transform.SetParent(player.infoView.transform);
                 cash.Move(Vector2.zero, () => { Destroy(cash.gameObject); }, false, 0.5f, false);
                 playSound = true;
@@ -346,8 +351,9 @@ public class SicboController : BaseGameController
         yield return new WaitForSeconds(time);
         foreach (var item in sCSicboRes.coinCheckouts)
         {
-            Player player = players.Single(pl => pl.player != null && pl.player.userInfo.userId == item.userId);
-            player.UpdateCoin(item.coin, item.balance);
+            Player player = GetPlayer(item.userId);
+            if (player != null)
+                player.UpdateCoin(item.coin, item.balance);
         }
     }
 

@@ -191,6 +191,14 @@ public class PushDialogTests : TestGame
 		Assert.Equal(3, AppUtils.GetVoteStar());
 		Assert.True(Sent("CS_UPDATE_SETTING", 5));
 		Assert.Equal(3, (int)server.ReceivedOf("CS_UPDATE_SETTING")[4]["data"]["settingInfo"]["rate"]);
+		// Opened again, it shows the vote without sending it: the next update is the music switch.
+		Click(setting.buttonClose);
+		setting = Shown<DialogSettingPrefab>(new DialogSetting());
+		stars = new[] { setting.buttonStar1, setting.buttonStar2, setting.buttonStar3, setting.buttonStar4, setting.buttonStar5 };
+		Assert.Equal(new[] { "starEnable", "starEnable", "starEnable", "starDisable", "starDisable" }, stars.Select(sprite));
+		Click(setting.buttonMusic);
+		Assert.True(Sent("CS_UPDATE_SETTING", 6));
+		Assert.False((bool)server.ReceivedOf("CS_UPDATE_SETTING")[5]["data"]["settingInfo"]["music"]);
 
 		Click(setting.buttonAboutUs);
 		Assert.Equal(gm.appConfig.aboutUrl, Application.openedURLs.Single());
@@ -287,7 +295,7 @@ public class PushDialogTests : TestGame
 			while (http.IsListening) {
 				HttpListenerContext c = await http.GetContextAsync();
 				lock (asked) asked.Add(c.Request.HttpMethod + " " + c.Request.QueryString["name"] + " " + new StreamReader(c.Request.InputStream).ReadToEnd());
-				c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(c.Request.HttpMethod == "GET" ? "{\"status\":0,\"msg\":\"Đã nhận\",\"coin\":5}" : "{\"status\":1}"));
+				c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(c.Request.HttpMethod == "GET" ? "{\"status\":0,\"msg\":\"Đã nhận\",\"coin\":5}" : c.Request.HttpMethod == "PUT" ? "<html></html>" : "{\"status\":1}"));
 				c.Response.Close();
 			}
 		});
@@ -311,5 +319,17 @@ public class PushDialogTests : TestGame
 		Assert.Equal("Gặp lỗi trong quá trình gửi dữ liệu. Xin vui lòng thử lại sau", NotifyText());
 		Loop.Step();
 		Assert.Null(Find<LoadingPrefab>());
+
+		// A body that is not a JSON object, then no server at all: the fallback text, an empty reply.
+		foreach (HTTPMethods method in new[] { HTTPMethods.Put, HTTPMethods.Get }) {
+			if (method == HTTPMethods.Get) http.Stop();
+			got = null;
+			API.Request(url + "form", method, null, r => got = r);
+			Assert.True(Loop.RunUntil(() => got != null));
+			Assert.Empty(got);
+			Assert.Equal("Gặp lỗi trong quá trình gửi dữ liệu. Xin vui lòng thử lại sau", NotifyText());
+			Loop.Step();
+			Assert.Null(Find<LoadingPrefab>());
+		}
 	}
 }

@@ -223,6 +223,11 @@ public class TableTests : TestGame
 		Enter(id);
 		Click(G);
 		Assert.True(Loop.RunUntil(() => In(G).Length == 1));
+		// U9 bets on the same gate and leaves before the result, which still pays them out.
+		Join(9, 3);
+		Push("SC_" + P + "_BET_NOTIFY", new { userId = 9, gate = G, coin = 100, balance = 900, gateCoin = 600 });
+		Assert.True(Loop.RunUntil(() => In(G).Length == 2));
+		Push("SC_LEAVE_GAME_NOTIFY", new { userId = 9 });
 		State(2, 5000);
 		if (id == BCR) {
 			Push("SC_BCR_DEAL_CARD", new { cardDeckInfos = new[] { new { cardIds = new[] { 0, 5, 9 } }, new { cardIds = new[] { 8, 13 } } },
@@ -251,7 +256,7 @@ public class TableTests : TestGame
 		}
 		if (id != ROU) Assert.False(Gate(G).GetComponent<Button>().enabled);
 
-		Push("SC_" + P + "_RES", new { coinCheckouts = new[] { new { userId = gm.me.userId, coin = 500, balance = 50400 } } });
+		Push("SC_" + P + "_RES", new { coinCheckouts = new[] { new { userId = 9, coin = 100, balance = 1000 }, new { userId = gm.me.userId, coin = 500, balance = 50400 } } });
 		Loop.Run(3.3f);
 		Assert.Empty(In(G));
 		Assert.Equal("50.400", Me.lblCoin.text);
