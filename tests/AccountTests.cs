@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 5: the account dialogs, opened as the lobby would, against the server stand-in.
+// The account dialogs, opened as the lobby would, against the server stand-in.
 public class AccountTests : TestGame
 {
 	static T OpenTab<T>(int tab) where T : TabViewBase

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-// Issue 7: the lobby chat, the emoji picker and the emoji bubble.
+// The lobby chat, the emoji picker and the emoji bubble.
 public class ChatTests : TestGame
 {
 	// Another player's connection, in the wire format: one {"id","data"} a line.

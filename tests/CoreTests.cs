@@ -7,7 +7,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Issue 3: the start, the login and the reconnect against the server stand-in, and the dispatch rules.
+// The start, the login and the reconnect against the server stand-in, and the dispatch rules.
 public class CoreTests : TestGame
 {
 	// What the unwritten Login form does.

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 8: the mini game button, mini sic bo and the lucky wheel against the server stand-in, with a
+// The mini game button, mini sic bo and the lucky wheel against the server stand-in, with a
 // short round, little coin and a seed that fixes the wheel (items 6, 4, 7: two spins, a ticket, 500).
 public class MiniGameTests : TestGame
 {

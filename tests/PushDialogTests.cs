@@ -11,7 +11,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 4: the server's pushes and the common dialogs.
+// The server's pushes and the common dialogs.
 public class PushDialogTests : TestGame
 {
 	static void Click(Button button)
@@ -55,7 +55,7 @@ public class PushDialogTests : TestGame
 		Assert.Null(Find<DialogFeaturePrefab>());
 		Click(Confirm(1).buttonOk);
 		Assert.Null(Find<DialogConfirmPrefab>());
-		// The card top-up (tab 3) of issue 5's dialog; only its opening is checked here.
+		// The card top-up (tab 3) of the account dialog; only its opening is checked here.
 		Assert.NotNull(Find<DialogFeaturePrefab>());
 		Assert.Single(Application.openedURLs);
 
@@ -263,7 +263,7 @@ public class PushDialogTests : TestGame
 		Assert.False(dialog == null);
 		Click(items[0].button);
 		Assert.True(dialog == null);
-		// The card top-up (tab 3) of issue 5's dialog; only its opening is checked here.
+		// The card top-up (tab 3) of the account dialog; only its opening is checked here.
 		Assert.NotNull(Find<DialogFeaturePrefab>());
 	}
 

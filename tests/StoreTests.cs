@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 6: the store tabs, the piggy bank, the video reward button and the jackpot view.
+// The store tabs, the piggy bank, the video reward button and the jackpot view.
 public class StoreTests : TestGame
 {
 	const string CARD_REFUSED = "Máy chủ thử không thể kiểm tra thẻ cào, thẻ chưa được nạp";

@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 9: the table games (baccarat, roulette, sic bo) on the objects their scenes would hold, and
+// The table games (baccarat, roulette, sic bo) on the objects their scenes would hold, and
 // the slot line picker. The scenes are not written: each test loads a test-side description of one.
 public class TableTests : TestGame
 {
@@ -18,7 +18,7 @@ public class TableTests : TestGame
 
 	static string Arr(int n, Func<int, string> f) { return "[" + string.Join(",", Enumerable.Range(0, n).Select(f)) + "]"; }
 
-	// What each table scene holds (shared/gaps/part-4.md E): five seats, the gates, and the table's own parts.
+	// What each table scene holds: five seats, the gates, and the table's own parts.
 	static string SceneOf(int id)
 	{
 		string seats = "players:" + Arr(5, i => "{components:['Player'],fields:{emoji:{components:['Emoji','RawImage'],active:false}}}");
