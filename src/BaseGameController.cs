@@ -64,7 +64,7 @@ public abstract class BaseGameController : BaseController {
     }
 
     protected virtual void OnClickTopup() {
-        DialogService.Instance.ShowDialog(new DialogFeature(3));
+        DialogService.Instance.ShowDialog(new DialogFeature(DialogFeature.TAB_CARD_TOP_UP));
     }
 
     protected void ShowToast(Toast toast) {

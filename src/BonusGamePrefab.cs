@@ -34,9 +34,9 @@ public class BonusGamePrefab : BaseDialog<BonusGame, BonusGamePrefab>
         Close();
         if (data.ButtonCallback != null)
         {
-            // 1 reports the OK button and 0 the close button; callers tell the two choices apart
-            // by this value alone.
-            data.ButtonCallback.Invoke(1);
+            // ACTION_OK reports the OK button and ACTION_CANCEL the close button; callers tell the
+            // two choices apart by this value alone.
+            data.ButtonCallback.Invoke(BonusGame.ACTION_OK);
         }
     }
 
@@ -45,7 +45,7 @@ public class BonusGamePrefab : BaseDialog<BonusGame, BonusGamePrefab>
         Close();
         if (data.ButtonCallback != null)
         {
-            data.ButtonCallback.Invoke(0);
+            data.ButtonCallback.Invoke(BonusGame.ACTION_CANCEL);
         }
     }
 }

@@ -35,9 +35,7 @@ public class ChangePassView : TabViewBase
         {
             Singleton<DialogService>.Instance.ShowLoading();
             CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
-            // This sends a one-element array whose only entry is 0. The other update screens send
-            // 1, 2 or 3.
-            csUpdateInfo.actions = new int[1];
+            csUpdateInfo.actions = new int[] { CSUpdateInfo.ACTION_CHANGE_PASS };
             csUpdateInfo.oldPass = oldPass;
             csUpdateInfo.newPass = newPass;
             SendMessage(csUpdateInfo);

@@ -22,9 +22,9 @@ public class ChatItemPrefab : MonoBehaviour
 
     public void FillData(ChatInfo chatInfo)
     {
-        // Type 1 is a user message shown with a colored name; any other type is shown as a
+        // A text message is a user message shown with a colored name; any other type is shown as a
         // centered notice.
-        if(chatInfo.msgType == 1) 
+        if(chatInfo.msgType == CSChat.MSG_TYPE_TEXT) 
         {
             // The name color is chosen by userId modulo seven, so the same user always gets the
             // same color, e.g. id 10 gives index 3.

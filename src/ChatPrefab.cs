@@ -55,10 +55,10 @@ public class ChatPrefab : BaseController {
             CSChat cSChat = new CSChat();
             ChatInfo chatInfo = new ChatInfo();
             chatInfo.text = text;
-            // msgType 1 and chatType 1 mark a lobby user message; AppendChat and the list handler
-            // drop anything with other values.
-            chatInfo.msgType = 1;
-            chatInfo.chatType = 1;
+            // MSG_TYPE_TEXT and CHAT_TYPE_MAIN_HALL mark a lobby user message; AppendChat and the
+            // list handler drop anything with other values.
+            chatInfo.msgType = CSChat.MSG_TYPE_TEXT;
+            chatInfo.chatType = CSChat.CHAT_TYPE_MAIN_HALL;
             cSChat.chatInfo = chatInfo;
 
             SendMessage(cSChat);
@@ -77,7 +77,7 @@ public class ChatPrefab : BaseController {
         // The history request goes out on every Start, and each entry is appended through
         // AppendChat.
         CSGetListChat sCGetListChat = new CSGetListChat();
-        sCGetListChat.chatType = 1;
+        sCGetListChat.chatType = CSChat.CHAT_TYPE_MAIN_HALL;
         SendMessage(sCGetListChat);
     }
 
@@ -99,14 +99,14 @@ public class ChatPrefab : BaseController {
 
 	void AppendChat(ChatInfo chatInfo)
 	{
-        // Only lobby chat (chatType 1) of user (1) or notify (2) messages is shown; table emoji
-        // chat uses chatType 0.
-        if (chatInfo.chatType != 1)
+        // Only lobby chat of user or notify messages is shown; table emoji chat uses
+        // CHAT_TYPE_GAME.
+        if (chatInfo.chatType != CSChat.CHAT_TYPE_MAIN_HALL)
         {
             return;
         }
 
-        if (chatInfo.msgType != 1 && chatInfo.msgType != 2)
+        if (chatInfo.msgType != CSChat.MSG_TYPE_TEXT && chatInfo.msgType != CSChat.MSG_TYPE_NOTIFY)
         {
             return;
         }
@@ -141,7 +141,7 @@ public class ChatPrefab : BaseController {
             return;
         }
 
-        if (sCGetListChat.chatType != 1)
+        if (sCGetListChat.chatType != CSChat.CHAT_TYPE_MAIN_HALL)
         {
             return;
         }

@@ -24,7 +24,7 @@ public class ChooseAvatarItem : BaseController
     public void OnClick() {
         CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
         csUpdateInfo.avatar = avatar;
-        csUpdateInfo.actions =new int[] {3};
+        csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_AVATAR};
         SendMessage(csUpdateInfo);
     }
 
@@ -32,7 +32,7 @@ public class ChooseAvatarItem : BaseController
     public void OnSCUpdateInfo(SCUpdateInfo sCUpdateInfo) {
         // Every item re-checks its highlight on a successful avatar change, so only the new avatar
         // stays highlighted.
-        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(3))
+        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(CSUpdateInfo.ACTION_CHANGE_AVATAR))
         {
             highLight.SetActive(Singleton<GameManager>.Instance.me!=null && Singleton<GameManager>.Instance.me.avatar!=null && Singleton<GameManager>.Instance.me.avatar.Equals(avatar));
         }

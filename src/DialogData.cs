@@ -64,7 +64,7 @@ public class Toast : AbstractDialogData
 	/// A call with only a string matches the one-argument constructor, which uses SHORT; this one
 	/// defaults to LONG only when called with more arguments.
 	/// </summary>
-	public Toast(string content, int type = 2, Transform parent = null)
+	public Toast(string content, int type = LONG, Transform parent = null)
 	{
 		this.content = content;
 		this.type = type;
@@ -143,7 +143,7 @@ public class DialogNotify : AbstractDialogData
 public class DialogConfirm : AbstractDialogData
 {
 	/// <summary>
-	/// Passed to ButtonCallback; callers compare against 1 to act only on ok.
+	/// Passed to ButtonCallback; callers compare against ACTION_OK to act only on ok.
 	/// </summary>
 	public const int ACTION_CANCEL = 0;
 	public const int ACTION_OK = 1;
@@ -611,7 +611,7 @@ public class VideoButton : AbstractDialogData
 public class MiniGame : AbstractDialogData
 {
 	/// <summary>
-	/// Only ids 1 and 4 open anything; any other id makes ShowDialog do nothing.
+	/// Only MINI_SICBO and WHEEL open anything; any other id makes ShowDialog do nothing.
 	/// </summary>
 	private int gameId;
 	public MiniGame(int gameId)
@@ -623,10 +623,10 @@ public class MiniGame : AbstractDialogData
 	{
 		switch (gameId)
 		{
-			case 1:
+			case (int)GameId.MINI_SICBO:
 				MiniSicboPrefab.Instance.ShowDialog(this);
 				break;
-			case 4:
+			case (int)GameId.WHEEL:
 				WheelPrefab.Instance.ShowDialog(this);
 				break;
 

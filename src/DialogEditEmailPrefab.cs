@@ -36,8 +36,7 @@ public class DialogEditEmailPrefab : BaseDialog<DialogEditEmail, DialogEditEmail
             Singleton<DialogService>.Instance.ShowLoading();
             CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
             csUpdateInfo.email = email;
-            // Action code 2 marks an e-mail change. The reply handler checks for the same code.
-            csUpdateInfo.actions =new int[] {2};
+                        csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_EMAIL};
             SendMessage(csUpdateInfo);
         }
     }
@@ -48,9 +47,9 @@ public class DialogEditEmailPrefab : BaseDialog<DialogEditEmail, DialogEditEmail
 
     [Message("SC_UPDATE_INFO",true)]
     public void OnSCUpdateInfo( SCUpdateInfo sCUpdateInfo) {
-        // The success notice appears only for replies carrying action 2. Loading is hidden on
-        // every SC_UPDATE_INFO, including failures and other actions.
-        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(2))
+        // The success notice appears only for replies carrying ACTION_CHANGE_EMAIL. Loading is
+        // hidden on every SC_UPDATE_INFO, including failures and other actions.
+        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(CSUpdateInfo.ACTION_CHANGE_EMAIL))
         {
             Singleton<DialogService>.Instance.ShowDialog(new DialogNotify("Thành công"));
         }

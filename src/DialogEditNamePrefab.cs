@@ -35,8 +35,7 @@ public class DialogEditNamePrefab : BaseDialog<DialogEditName, DialogEditNamePre
             Singleton<DialogService>.Instance.ShowLoading();
             CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
             csUpdateInfo.name = name;
-            // Action code 1 marks a name change and must match the hasAction(1) check below.
-            csUpdateInfo.actions =new int[] {1};
+                        csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_NAME};
             SendMessage(csUpdateInfo);
         }
     }
@@ -47,9 +46,9 @@ public class DialogEditNamePrefab : BaseDialog<DialogEditName, DialogEditNamePre
 
     [Message("SC_UPDATE_INFO",true)]
     public void OnSCUpdateInfo( SCUpdateInfo sCUpdateInfo) {
-        // The success notice appears only for action 1. Loading is hidden on any SC_UPDATE_INFO
-        // reply.
-        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(1))
+        // The success notice appears only for a name change. Loading is hidden on any
+        // SC_UPDATE_INFO reply.
+        if (sCUpdateInfo.IsSuccess() && sCUpdateInfo.hasAction(CSUpdateInfo.ACTION_CHANGE_NAME))
         {
             Singleton<DialogService>.Instance.ShowDialog(new DialogNotify("Thành công"));
         }

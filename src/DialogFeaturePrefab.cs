@@ -26,12 +26,13 @@ public class DialogFeaturePrefab : BaseDialog<DialogFeature, DialogFeaturePrefab
         }
         buttonClose.onClick.AddListener(OnCloseClick);
         
-        // While waitingReview is set, tab 3 is hidden and a request for it falls back to tab 2.
+        // While waitingReview is set, the card top-up tab is hidden and a request for it falls back
+        // to the IAP tab.
         // Both tabs use the store view.
         if (Singleton<GameManager>.Instance.appConfig.waitingReview)
         {
-            tabButtons[3].gameObject.SetActive(false);
-            data.tab = data.tab == 3 ? 2 : data.tab;
+            tabButtons[DialogFeature.TAB_CARD_TOP_UP].gameObject.SetActive(false);
+            data.tab = data.tab == DialogFeature.TAB_CARD_TOP_UP ? DialogFeature.TAB_IAP : data.tab;
         }
 
         OnTabButtonClick(data.tab);
@@ -45,11 +46,11 @@ public class DialogFeaturePrefab : BaseDialog<DialogFeature, DialogFeaturePrefab
 
     public void OnTabButtonClick(int tabId)
     {
-        // Tab 4 opens a separate history dialog and leaves the current tab and its highlight as
-        // they are.
-        if (tabId == 4)
+        // The history tab opens a separate history dialog and leaves the current tab and its
+        // highlight as they are.
+        if (tabId == DialogFeature.TAB_HISTORY)
         {
-            Singleton<DialogService>.Instance.ShowDialog(new DialogHistory(0));
+            Singleton<DialogService>.Instance.ShowDialog(new DialogHistory(DialogHistory.TAB_PLAY_GAME));
             return;
         }
         for (int i = 0; i < tabButtons.Length; i++)
@@ -64,11 +65,11 @@ public class DialogFeaturePrefab : BaseDialog<DialogFeature, DialogFeaturePrefab
         GameObject go = Instantiate(tabViewPrefabs[tabId], tabViews.transform);
         go.transform.localScale = new Vector3(1, 1, 1);
         go.GetComponent<TabViewBase>().InitTab();
-        // Tabs 2 and 3 must have a StoreView on their prefab. They pick its IAP or card panel
-        // after InitTab.
-        if (tabId == 3) {
+        // The IAP and card top-up tabs must have a StoreView on their prefab. They pick its IAP or
+        // card panel after InitTab.
+        if (tabId == DialogFeature.TAB_CARD_TOP_UP) {
             go.GetComponent<StoreView>().ShowTabCard();
-        }else if (tabId ==2) {
+        }else if (tabId == DialogFeature.TAB_IAP) {
             go.GetComponent<StoreView>().ShowTabIAP();
         }
     }

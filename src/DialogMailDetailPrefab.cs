@@ -56,8 +56,8 @@ public class DialogMailDetailPrefab : BaseDialog<DialogMailDetail, DialogMailDet
     {
         DialogService.Instance.ShowDialog(new DialogConfirm("Bạn chắc chắn muốn xóa?", (action) =>
         {
-            // 1 is DialogConfirm.ACTION_OK; cancel does nothing.
-            if (action == 1)
+            // Cancel does nothing.
+            if (action == DialogConfirm.ACTION_OK)
             {
                 CSDeleteInbox cSDeleteInbox = new CSDeleteInbox();
                 cSDeleteInbox.inboxId = data.inboxInfo.inboxId;

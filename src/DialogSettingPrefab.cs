@@ -43,8 +43,8 @@ public class DialogSettingPrefab : BaseDialog<DialogSetting, DialogSettingPrefab
 		buttonMusic.GetComponent<Image>().sprite = (AppUtils.IsOnMusic() ? toggleOn : toggleOff);
 		buttonNotification.GetComponent<Image>().sprite = (AppUtils.IsOnNotification() ? toggleOn : toggleOff);
 
-		// The stored vote only restores the highlight, as the star handlers fill it, without
-		// saving or sending it again. Values outside 1..5 leave all stars as laid out in the prefab.
+		// The stored vote only restores the highlight, as the star handlers fill it, without saving
+		// or sending it again. Values outside 1..5 leave all stars as laid out in the prefab.
 		int voteStar = AppUtils.GetVoteStar();
 		if (voteStar >= 1 && voteStar <= 5)
 		{
@@ -192,11 +192,11 @@ public class DialogSettingPrefab : BaseDialog<DialogSetting, DialogSettingPrefab
 
 	void OnLogoutClick()
 	{
-		// The confirm callback gets a button code; only 1 goes ahead with logout, any other value
-		// leaves the session as it is.
+		// The confirm callback gets a button code; only ACTION_OK goes ahead with logout, any other
+		// value leaves the session as it is.
 		Singleton<DialogService>.Instance.ShowDialog(new DialogConfirm("Bạn chắc chắn muốn đăng xuất?", (action) =>
 		{
-			if (action == 1)
+			if (action == DialogConfirm.ACTION_OK)
 			{
 				// The logout message goes out before the local cache is cleared and the scene is
 				// switched to Login.

@@ -37,10 +37,10 @@ public class EmojiViewPrefab : BaseDialog<EmojiView, EmojiViewPrefab>
 
 				ChatInfo chatInfo = new ChatInfo ();
 				chatInfo.emoji = emojiClick;
-				// chatType 0 and msgType 0 mark a table emoji; the table info routes it to the
-				// current table.
-				chatInfo.chatType = 0;
-				chatInfo.msgType = 0;
+				// CHAT_TYPE_GAME and MSG_TYPE_EMOJI mark a table emoji; the table info routes it to
+				// the current table.
+				chatInfo.chatType = CSChat.CHAT_TYPE_GAME;
+				chatInfo.msgType = CSChat.MSG_TYPE_EMOJI;
 				cSChat.chatInfo = chatInfo;
 				cSChat.tableInfo = data.tableInfo;
 

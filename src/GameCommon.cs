@@ -105,11 +105,11 @@ public class SCJoinGame : MessageIn
                 tableInfo.bet = bet;
                 switch (gameId)
                 {
-                    // Only game ids 1 and 4 load a session straight away; all other games just
+                    // Only MINI_SICBO and WHEEL load a session straight away; all other games just
                     // keep the table as the main table.
-                    case 1:
-                    case 4:
-                        // tableInfo.bet is JsonIgnore, so the stake stored on line 318 is not sent
+                    case (int)GameId.MINI_SICBO:
+                    case (int)GameId.WHEEL:
+                        // tableInfo.bet is JsonIgnore, so the stake stored above is not sent
                         // back with this request.
                         CSGetTableSession cs = new CSGetTableSession();
                         cs.tableInfo = tableInfo;

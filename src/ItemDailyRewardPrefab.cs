@@ -31,21 +31,22 @@ public class ItemDailyRewardPrefab : BaseController
         imageReward.GetComponent<Image>().sprite = iconRewards[(dailyRewardInfo.day - 1) % iconRewards.Length];
         imageReward.GetComponent<Image>().SetNativeSize();
 
-        // State 0 shows the checked mark, state 1 shows it unchecked and claimable, and state 2
-        // hides it with the disabled sprite. Other values leave the visuals unchanged.
-        if (dailyRewardInfo.state == 0)
+        // STATE_CLAMPED shows the checked mark, STATE_CLAMP_ABLE shows it unchecked and claimable,
+        // and STATE_DISABLE hides it with the disabled sprite. Other values leave the visuals
+        // unchanged.
+        if (dailyRewardInfo.state == DailyRewardInfo.STATE_CLAMPED)
         {
             toggleClamp.gameObject.SetActive(true);
             toggleClamp.isOn = true;
             buttonItem.GetComponent<Image>().sprite = itemEnable;
         }
-        else if (dailyRewardInfo.state == 1)
+        else if (dailyRewardInfo.state == DailyRewardInfo.STATE_CLAMP_ABLE)
         {
             toggleClamp.gameObject.SetActive(true);
             toggleClamp.isOn = false;
             buttonItem.GetComponent<Image>().sprite = itemEnable;
         }
-        else if (dailyRewardInfo.state == 2)
+        else if (dailyRewardInfo.state == DailyRewardInfo.STATE_DISABLE)
         {
             toggleClamp.gameObject.SetActive(false);
             buttonItem.GetComponent<Image>().sprite = itemDisable;
@@ -54,14 +55,14 @@ public class ItemDailyRewardPrefab : BaseController
 
     private void OnClickItem()
     {
-        // Only state 1 can be claimed. The item is marked claimed and the reward shown before the
-        // server answers, and nothing reverts it on failure.
-        if (dailyRewardInfo.state == 1)
+        // Only STATE_CLAMP_ABLE can be claimed. The item is marked claimed and the reward shown
+        // before the server answers, and nothing reverts it on failure.
+        if (dailyRewardInfo.state == DailyRewardInfo.STATE_CLAMP_ABLE)
         {
-            dailyRewardInfo.state = 0;
+            dailyRewardInfo.state = DailyRewardInfo.STATE_CLAMPED;
             FillData(dailyRewardInfo);
             CSClampReward csClampReward = new CSClampReward();
-            csClampReward.action = 0;
+            csClampReward.action = CSClampReward.ACTION_CLAMP_DAILY_REWARD;
             SendMessage(csClampReward);
             Singleton<DialogService>.Instance.ShowDialog(new RewardData("Quà điểm danh" , dailyRewardInfo.coin));
         }

@@ -38,18 +38,18 @@ public class ItemEventPrefab : BaseController
     }
 
     public void OnButtonClick() {
-        // Action 0 opens the event's link and action 1 closes this list and opens the feature
-        // dialog on tab 3. Any other value does nothing.
+        // ACTION_OPEN_URL opens the event's link and ACTION_OPEN_TOPUP closes this list and opens
+        // the feature dialog on the card top-up tab. Any other value does nothing.
         switch  ( eventInfo.action) {
-        case 0:
+        case EventInfo.ACTION_OPEN_URL:
              if(eventInfo.url !=null) {
                 Application.OpenURL(eventInfo.url);
             }
 
             break;
-         case  1 :
+         case EventInfo.ACTION_OPEN_TOPUP:
              parent.Close();
-             Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(3));
+             Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(DialogFeature.TAB_CARD_TOP_UP));
              break;    
              }
     }

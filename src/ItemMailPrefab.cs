@@ -53,8 +53,7 @@ public class ItemMailPrefab : BaseController
     {
         DialogService.Instance.ShowDialog(new DialogConfirm("Bạn chắc chắn muốn xóa?", (action) =>
         {
-            // 1 is DialogConfirm.ACTION_OK.
-            if (action == 1)
+            if (action == DialogConfirm.ACTION_OK)
             {
                 CSDeleteInbox cSDeleteInbox = new CSDeleteInbox();
                 cSDeleteInbox.inboxId = inboxInfo.inboxId;

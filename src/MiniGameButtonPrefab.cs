@@ -51,6 +51,6 @@ public class MiniGameButtonPrefab : BaseDialog<MiniGameButton, MiniGameButtonPre
             return;
         }
 
-        DialogService.Instance.ShowDialog(new MiniGame(1));
+        DialogService.Instance.ShowDialog(new MiniGame((int)GameId.MINI_SICBO));
     }
 }

@@ -11,7 +11,7 @@ public class SCShowDailyReward : MessageIn {
 
 	public override void Execute() {
 		try {
-			Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(5));
+			Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(DialogFeature.TAB_DAILY_REWARD));
 		} catch (Exception e) {
 			AppUtils.Error (e);
 		}

@@ -11,7 +11,7 @@ public class SCShowDailySpin : MessageIn {
 
 	public override void Execute() {
 		try {
-			Singleton<DialogService>.Instance.ShowDialog(new MiniGame(4));
+			Singleton<DialogService>.Instance.ShowDialog(new MiniGame((int)GameId.WHEEL));
 		} catch (Exception e) {
 			AppUtils.Error (e);
 		}

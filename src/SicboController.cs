@@ -6,7 +6,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// Client side of the sicbo table: turns server messages into chip, bowl and result animations.
-/// State 1 is the only state in which bets are sent.
+/// BET is the only state in which bets are sent.
 /// </summary>
 public class SicboController : BaseGameController
 {
@@ -73,7 +73,7 @@ public class SicboController : BaseGameController
     /// </summary>
     private void OnRebetClick()
     {
-        if (currentState.state != 1)
+        if (currentState.state != SicboConfig.State.BET)
             return;
         if (prevBets != null && prevBets.Count > 0)
         {
@@ -136,7 +136,7 @@ public class SicboController : BaseGameController
     /// </summary>
     void OnClickBet()
     {
-        if (currentState.state != 1)
+        if (currentState.state != SicboConfig.State.BET)
         {
             return;
         }
@@ -232,13 +232,13 @@ public class SicboController : BaseGameController
         switch (state)
         {
             // waiting
-            case 0:
+            case SicboConfig.State.WAITING_NEW_ROUND:
                 // Rolls this round's confirmed bets into prevBets before clearing, which is what
                 // rebet replays.
                 prevBets.Clear();
                 prevBets.AddRange(currentBets);
                 currentBets.Clear();
-                toast = new Toast("WAIT FOR NEXT GAME", 2);
+                toast = new Toast("WAIT FOR NEXT GAME", Toast.LONG);
                 stateText = "WAIT FOR NEXT GAME";
                 ClearGameplay();
                 // Shake time in seconds is the remaining time minus 2.5s of margin. Example: 8000
@@ -246,14 +246,14 @@ public class SicboController : BaseGameController
                 bowl.Shake((timeRemaining / 1000) - 2 - 0.5f,2);
                 break;
             //betting
-            case 1:
-                toast = new Toast("PLACE YOUR BET", 2);
+            case SicboConfig.State.BET:
+                toast = new Toast("PLACE YOUR BET", Toast.LONG);
                 stateText = "PLACE YOUR BET";
                 // Counts down 2s short of the server time. Example: 15000 ms shows 13.
                 lbTextCountDown.StartCountDown((int)(timeRemaining / 1000) - 2,true,2,true);
                 break;
             // show result
-            case 2:
+            case SicboConfig.State.DICE:
                 stateText = "SHOW RESULT";
                 break;
             default:

@@ -30,11 +30,11 @@ public class VideoButtonPrefab : BaseDialog<VideoButton, VideoButtonPrefab>
 
     public void UpdateState(SCVideoReward sCVideoReward)
 	{
-        // State 0 shows a dimmed, disabled-looking button; state 1 shows the countdown until the
-        // video can be watched again.
-        GetComponent<CanvasGroup>().alpha = sCVideoReward.state == 0 ? 0.5f : 1f;
-        timeContainer.SetActive(sCVideoReward.state == 1);
-        if (sCVideoReward.state == 1)
+        // STATE_DISABLE shows a dimmed, disabled-looking button; STATE_ENABLE shows the countdown
+        // until the video can be watched again.
+        GetComponent<CanvasGroup>().alpha = sCVideoReward.state == SCVideoReward.STATE_DISABLE ? 0.5f : 1f;
+        timeContainer.SetActive(sCVideoReward.state == SCVideoReward.STATE_ENABLE);
+        if (sCVideoReward.state == SCVideoReward.STATE_ENABLE)
 		{
 			// Remaining time in ms, clamped at zero; e.g. 4500 ms left shows a 4-second countdown,
 			// since the division truncates.
@@ -83,7 +83,7 @@ public class VideoButtonPrefab : BaseDialog<VideoButton, VideoButtonPrefab>
             return;
         }
 
-        if (GameManager.Instance.sCVideoReward.state == 0)
+        if (GameManager.Instance.sCVideoReward.state == SCVideoReward.STATE_DISABLE)
         {
             return;
         }
