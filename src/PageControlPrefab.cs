@@ -37,7 +37,7 @@ public class PageControlPrefab : MonoBehaviour
 
     public void SetPage(int page, int pageCount)
     {
-		textPage.text = string.Empty + page;
+		textPage.text = page.ToString();
         this.page = page;
         this.pageCount = pageCount;
         // Pages start at 1. "First" is shown only from page 3 and "last" only up to pageCount-2,

@@ -49,14 +49,14 @@ public class ProfileView : TabViewBase
         {
             textUsername.text = Singleton<GameManager>.Instance.me.username;
             textName.text = Singleton<GameManager>.Instance.me.name;
-            textID.text = Singleton<GameManager>.Instance.me.userId + string.Empty;
+            textID.text = Singleton<GameManager>.Instance.me.userId.ToString();
             textCoin.text = AppUtils.FormatCoin(Singleton<GameManager>.Instance.me.coin);
             // A null e-mail or avatar keeps what the view already shows.
             if (Singleton<GameManager>.Instance.me.email != null)
             {
                 textEmail.text = Singleton<GameManager>.Instance.me.email;
             }
-            textLevel.text = Singleton<GameManager>.Instance.me.level + string.Empty;
+            textLevel.text = Singleton<GameManager>.Instance.me.level.ToString();
             // needExp is formatted like a coin amount.
             textSumLevel.text = string.Format("{0} exp để lên level tiếp theo", AppUtils.FormatCoin(Singleton<GameManager>.Instance.me.needExp));
             if (Singleton<GameManager>.Instance.me.avatar != null)

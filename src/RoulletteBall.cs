@@ -12,17 +12,17 @@ public class RoulletteBall : MonoBehaviour
     /// <summary>
     /// Starting resets the ball to its fixed offset; stopping leaves it where it is.
     /// </summary>
-    public void Run(bool b)
+    public void Run(bool running)
     {
-        if(b)
+        if(running)
             this.transform.localPosition = startPosition;
 
-        run = b;
+        run = running;
     }
 
     void FixedUpdate()
     {
-        if(run == false)
+        if(!run)
             return;
 
         // Rotation per step is speed degrees per second scaled by the step time, clockwise around

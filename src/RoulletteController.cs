@@ -8,7 +8,7 @@ using System;
 
 /// <summary>
 /// Table controller for the roulette game. It turns server messages into chip, wheel and balance
-/// animations, and a bet is only sent while the state is 1.
+/// animations, and a bet is only sent while the state is BET.
 /// </summary>
 public class RoulletteController : BaseGameController
 {
@@ -39,7 +39,7 @@ public class RoulletteController : BaseGameController
         lbTextCountDown.StopCountDown();
         // The parent of the countdown label is hidden only after the scale-out tween finishes.
         // Hiding it straight away would cut the animation short.
-        lbTextCountDown.transform.parent.gameObject.transform.DOScale(0, 0.5f).OnComplete(() =>
+        lbTextCountDown.transform.parent.DOScale(0, 0.5f).OnComplete(() =>
         {
             lbTextCountDown.transform.parent.gameObject.SetActive(false);
         });
@@ -69,9 +69,9 @@ public class RoulletteController : BaseGameController
         Toast toast = null;
         switch (state)
         {
-            // State 0 starts a new round. The confirmed bets are rotated into prevBets before
-            // clearing, so Rebet can replay them.
-            case 0:
+            // WAITING_NEW_ROUND starts a new round. The confirmed bets are rotated into prevBets
+            // before clearing, so Rebet can replay them.
+            case RoulletteConfig.State.WAITING_NEW_ROUND:
                 prevBets.Clear();
                 prevBets.AddRange(currentBets);
                 currentBets.Clear();
@@ -79,16 +79,16 @@ public class RoulletteController : BaseGameController
                 toast = new Toast(Constant.WAIT_FOR_NEW_ROUND);
                 ClearGameplay();
                 break;
-            case 1:
+            case RoulletteConfig.State.BET:
                 lbTextCountDown.transform.parent.gameObject.SetActive(true);
-                lbTextCountDown.transform.parent.gameObject.transform.localScale = Vector3.zero;
-                lbTextCountDown.transform.parent.gameObject.transform.DOScale(1, 0.5f);
+                lbTextCountDown.transform.parent.localScale = Vector3.zero;
+                lbTextCountDown.transform.parent.DOScale(1, 0.5f);
                 toast = new Toast(Constant.PLACE_YOUR_BET);
                 // The server gives the time in milliseconds. Two seconds are taken off the
                 // display, so 15000 ms shows a 13 s countdown.
                 lbTextCountDown.StartCountDown((int)timeRemaining / 1000 - 2, true, 2, true);
                 break;
-            case 3:
+            case RoulletteConfig.State.RESULT:
                 toast = new Toast(Constant.SHOW_RESULT);
                 break;
         }
@@ -106,10 +106,7 @@ public class RoulletteController : BaseGameController
 
         foreach (RoulletteGate gate in buttonBet.GetComponentsInChildren<RoulletteGate>().Where(gate => gate.Type == RoulletteConfig.Gate.GATE_BET))
         {
-            if (gate.Type == RoulletteConfig.Gate.GATE_BET)
-            {
-                gate.OnClick += OnClickBet;
-            }
+            gate.OnClick += OnClickBet;
         }
 
         wheel.onStopWheel += onStopAnimationWheel;
@@ -120,15 +117,15 @@ public class RoulletteController : BaseGameController
     void OnRebetClick()
     {
         // Rebet only works during the betting state.
-        if(currentState.state != 1)
+        if(currentState.state != RoulletteConfig.State.BET)
             return;
 
         if (prevBets != null && prevBets.Count > 0)
         {
             long total = 0;
-            foreach (var prevBe in prevBets)
+            foreach (var prevBet in prevBets)
             {
-                total += prevBe.coin;
+                total += prevBet.coin;
             }
 
             // The whole rebet total is checked against the local coin before anything is sent, so
@@ -139,11 +136,11 @@ public class RoulletteController : BaseGameController
                 return;
             }
             
-            foreach (var prevBe in prevBets)
+            foreach (var prevBet in prevBets)
             {
                 // Each bet is sent separately, and only SC_ROU_BET replies add them back to
                 // currentBets.
-                SendMessage(prevBe);
+                SendMessage(prevBet);
             }
         }
     }
@@ -155,7 +152,7 @@ public class RoulletteController : BaseGameController
 
     void OnClickBet(GameObject obj)
     {
-        if(currentState.state != 1)
+        if(currentState.state != RoulletteConfig.State.BET)
             return;
         // The chip value comes from the selected toggle. ShowButtonBet always turns the first one
         // on.
@@ -204,11 +201,11 @@ public class RoulletteController : BaseGameController
     {
         if (currentSpin != null)
         {
-            List<RoulletteGate> rGate = buttonBet.GetComponentsInChildren<RoulletteGate>().Where(gt => gt.Type == RoulletteConfig.Gate.GATE_BET).ToList();
+            List<RoulletteGate> betGates = buttonBet.GetComponentsInChildren<RoulletteGate>().Where(gt => gt.Type == RoulletteConfig.Gate.GATE_BET).ToList();
 
             // gateWins holds the winning gate ids. Every bet gate not listed there loses.
-            var gateLose = rGate.Where(p => !currentSpin.gateWins.Any(p2 => p2 == int.Parse(p.name)));
-            var gateWin = rGate.Where(p => currentSpin.gateWins.Any(p2 => p2 == int.Parse(p.name)));
+            var gateLose = betGates.Where(p => !currentSpin.gateWins.Any(p2 => p2 == int.Parse(p.name)));
+            var gateWin = betGates.Where(p => currentSpin.gateWins.Any(p2 => p2 == int.Parse(p.name)));
 
             float time = 0.8f;
             
@@ -323,7 +320,7 @@ public class RoulletteController : BaseGameController
 
     void InitPlayerCashBetted(PlayerInfo playerInfo)
     {
-        List<RoulletteGate> btnBet = buttonBet.GetComponentsInChildren<RoulletteGate>().Where(gt => gt.Type == RoulletteConfig.Gate.GATE_BET).ToList();
+        List<RoulletteGate> betGates = buttonBet.GetComponentsInChildren<RoulletteGate>().Where(gt => gt.Type == RoulletteConfig.Gate.GATE_BET).ToList();
 
         foreach (var bet in playerInfo.betInfos)
         {
@@ -331,10 +328,10 @@ public class RoulletteController : BaseGameController
             {
                 // A bet on an unknown gate is logged and skipped, so one bad entry does not stop
                 // the other bets from loading.
-                var gameObject = btnBet.Single(go => bet.gate == int.Parse(go.name));
+                var gate = betGates.Single(go => bet.gate == int.Parse(go.name));
                 foreach (long bettedCoin in bet.bets)
                 {
-                    CreateCashInGate(gameObject.transform, playerInfo.userInfo.userId, bettedCoin);
+                    CreateCashInGate(gate.transform, playerInfo.userInfo.userId, bettedCoin);
                 }
             }
             catch (Exception e)
@@ -364,9 +361,9 @@ public class RoulletteController : BaseGameController
         cashContainer.transform.Clear();
         
         int index = 0;
-        foreach (long btnBet in CurrentSessionInfo.tableSession.betConfigs)
+        foreach (long betValue in CurrentSessionInfo.tableSession.betConfigs)
         {
-            Cash cash = Cash.Create(index, btnBet);
+            Cash cash = Cash.Create(index, betValue);
             cash.transform.SetParent(cashContainer.transform);
             cash.transform.localScale = Vector3.one;
             cash.toggle.group = cashContainer;
@@ -431,12 +428,12 @@ public class RoulletteController : BaseGameController
 
             MainPlayer.UpdateBalance(sCRouletteBet.balance);
 
-            var cS = new CSRoulletteBet();
-            cS.gate = sCRouletteBet.gate;
-            cS.coin = sCRouletteBet.coin;
-            cS.tableInfo = tableInfo;
+            var acceptedBet = new CSRoulletteBet();
+            acceptedBet.gate = sCRouletteBet.gate;
+            acceptedBet.coin = sCRouletteBet.coin;
+            acceptedBet.tableInfo = tableInfo;
             // Only bets the server accepted are recorded for Rebet.
-            currentBets.Add(cS);
+            currentBets.Add(acceptedBet);
         }
         else
         {
@@ -469,7 +466,7 @@ public class RoulletteController : BaseGameController
     {
         if (tableInfo.tableId != spin.tableInfo.tableId)
             return;
-        this.currentSpin = spin;
+        currentSpin = spin;
         StartCoroutine(StartSpin(spin));
     }
 

@@ -32,20 +32,20 @@ public class SCShowConfirm : MessageIn {
 			if(type == TYPE_SHOW_CONFIRM) {
 				Singleton<DialogService>.Instance.ShowDialog(new DialogConfirm(content));
 			} else {
-				Singleton<DialogService>.Instance.ShowDialog(new DialogConfirm(content, new System.Action<int?>((int? action) => {
-					// Only the answer value 1 triggers the action; any other value or null just
+				Singleton<DialogService>.Instance.ShowDialog(new DialogConfirm(content, (int? action) => {
+					// Only the answer ACTION_OK triggers the action; any other value or null just
 					// closes the dialog.
-					if(action == 1) {
+					if(action == DialogConfirm.ACTION_OK) {
 						switch(type) {
 							case TYPE_SHOW_CONFIRM_LINK: 
 								Application.OpenURL(link);
 								break;
 							case TYPE_SHOW_CONFIRM_TOPUP:
-								Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(3));
+								Singleton<DialogService>.Instance.ShowDialog(new DialogFeature(DialogFeature.TAB_CARD_TOP_UP));
 								break;
 						}
 					}
-				})));
+				}));
 			}
 		} catch (Exception e) {
 			AppUtils.Error (e);

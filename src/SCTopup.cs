@@ -3,7 +3,7 @@ using UnityEngine;
 [Message(OptCode.SC_TOPUP)]
 public class SCTopup : MessageIn {
 
-    public SCTopup() : base() {
+    public SCTopup() {
     }
     
     public override void Execute() {

@@ -13,8 +13,7 @@ public class SCValidateIAP : MessageIn {
 		try {
             if (IsSuccess()) {
                 // The user-facing text is Vietnamese and includes the credited coin count.
-                var msg = string.Format("Bạn đã nạp thành công : {0} BIT",coin);
-                Singleton<DialogService>.Instance.ShowDialog(new DialogNotify(msg));
+                Singleton<DialogService>.Instance.ShowDialog(new DialogNotify(string.Format("Bạn đã nạp thành công : {0} BIT",coin)));
             }
         } catch (Exception e) {
 			AppUtils.Error (e);
