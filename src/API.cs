@@ -20,17 +20,17 @@ public class API
         sb.Append(url);
         int index = 0;
         // param must not be null, and its values are formatted with ToString.
-        foreach (var variable in param.Keys)
+        foreach (var key in param.Keys)
         {
             // Only the values are escaped; the url and the keys are appended as given.
-            var value = WWW.EscapeURL(param[variable].ToString(), Encoding.UTF8);
+            var value = WWW.EscapeURL(param[key].ToString(), Encoding.UTF8);
             if (index == 0)
             {
-                sb.Append(string.Format("{0}={1}", variable,value));
+                sb.Append(string.Format("{0}={1}", key,value));
             }
             else
             {
-                sb.Append(string.Format("&{0}={1}", variable,value));
+                sb.Append(string.Format("&{0}={1}", key,value));
             }
             index++;
         }
@@ -77,10 +77,10 @@ public class API
         httpRequest.SetHeader("Content-Type","application/x-www-form-urlencoded");
         if (param != null && param.Count > 0)
         {
-            foreach (var variable in param.Keys)
+            foreach (var key in param.Keys)
             {
                 // Every value must be non-null, because ToString is called on it.
-                httpRequest.AddField(variable,param[variable].ToString());
+                httpRequest.AddField(key,param[key].ToString());
             }
         }
         

@@ -594,12 +594,12 @@ public class BaccaratController : BaseGameController
             MainPlayer.UpdateBalance(sCBaccaratBet.balance);
             ShowPlayerTitle(this.MainPlayer, (BaccaratConfig.Gate)sCBaccaratBet.gate);
             baccaratGate.ShowBalance(sCBaccaratBet.gateCoin);
-            CSBaccaratBet prevBet = new CSBaccaratBet();
-            prevBet.gate = sCBaccaratBet.gate;
-            prevBet.coin = sCBaccaratBet.coin;
-            prevBet.tableInfo = this.tableInfo;
+            CSBaccaratBet acceptedBet = new CSBaccaratBet();
+            acceptedBet.gate = sCBaccaratBet.gate;
+            acceptedBet.coin = sCBaccaratBet.coin;
+            acceptedBet.tableInfo = this.tableInfo;
             // Only confirmed bets are remembered for rebet.
-            currentBets.Add(prevBet);
+            currentBets.Add(acceptedBet);
         }
         else
         {

@@ -25,11 +25,9 @@ public class BaccaratHistory : MonoBehaviour
     /// missing and the GetComponent call then throws.
     /// </summary>
     public static BaccaratHistory Create(GameObject parent, BaccaratConfig.ResType type){
-        GameObject prefab = null;
+        GameObject go = Instantiate(Resources.Load("Prefabs/Game/Baccarat/GateHistory", typeof(GameObject))) as GameObject;
 
-        prefab = Instantiate(Resources.Load("Prefabs/Game/Baccarat/GateHistory", typeof(GameObject))) as GameObject;
-
-        BaccaratHistory history = prefab.GetComponent<BaccaratHistory>();
+        BaccaratHistory history = go.GetComponent<BaccaratHistory>();
         history.transform.SetParent(parent.transform);
         history.transform.localScale = Vector3.one;
 

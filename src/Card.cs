@@ -39,15 +39,13 @@ public class Card : MonoBehaviour {
     float timeToFlip = 0.25f;
 
     public static Card Create(CardInfo cardInfo){
-        GameObject prefab = null;
+        GameObject go = Instantiate(Resources.Load("Prefabs/Game/Card", typeof(GameObject))) as GameObject;
 
-        prefab = Instantiate(Resources.Load("Prefabs/Game/Card", typeof(GameObject))) as GameObject;
+        Card card = go.GetComponent<Card>();
 
-        Card cardPrefab = prefab.GetComponent<Card>();
+        card.InitView(cardInfo);
 
-        cardPrefab.InitView(cardInfo);
-
-        return cardPrefab;
+        return card;
     }
 
     public void Show(){

@@ -76,9 +76,9 @@ public class ChatPrefab : BaseController {
 
         // The history request goes out on every Start, and each entry is appended through
         // AppendChat.
-        CSGetListChat sCGetListChat = new CSGetListChat();
-        sCGetListChat.chatType = CSChat.CHAT_TYPE_MAIN_HALL;
-        SendMessage(sCGetListChat);
+        CSGetListChat csGetListChat = new CSGetListChat();
+        csGetListChat.chatType = CSChat.CHAT_TYPE_MAIN_HALL;
+        SendMessage(csGetListChat);
     }
 
 	IEnumerator DelayToShowChatView()

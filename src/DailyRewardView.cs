@@ -25,8 +25,8 @@ public class DailyRewardView : TabViewBase
         foreach (DailyRewardInfo dailyRewardInfo in sCGetDailyReward.dailyRewardInfos) {
             GameObject go = Instantiate(itemDailyReward, listDailyReward.transform);
             go.transform.localScale = new Vector3(1, 1, 1);
-            ItemDailyRewardPrefab dailyRewardView = go.GetComponent<ItemDailyRewardPrefab>();
-            dailyRewardView.FillData(dailyRewardInfo);
+            ItemDailyRewardPrefab rewardItem = go.GetComponent<ItemDailyRewardPrefab>();
+            rewardItem.FillData(dailyRewardInfo);
         }
         Singleton<DialogService>.Instance.HideLoading();
     }

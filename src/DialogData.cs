@@ -54,10 +54,10 @@ public class Toast : AbstractDialogData
 		this.type = SHORT;
 	}
 
-	public Toast(string content, int time)
+	public Toast(string content, int type)
 	{
 		this.content = content;
-		this.type = time;
+		this.type = type;
 	}
 
 	/// <summary>

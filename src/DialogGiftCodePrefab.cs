@@ -33,9 +33,9 @@ public class DialogGiftCodePrefab : BaseDialog<DialogGiftCode, DialogGiftCodePre
 			return;
 		}
 
-		CSEnterGiftCode cSTryUnlockNumber = new CSEnterGiftCode();
-		cSTryUnlockNumber.code = code;
-		SendMessage(cSTryUnlockNumber);
+		CSEnterGiftCode csEnterGiftCode = new CSEnterGiftCode();
+		csEnterGiftCode.code = code;
+		SendMessage(csEnterGiftCode);
 	}
 
 	public void OnCloseClick()

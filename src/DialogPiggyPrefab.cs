@@ -47,8 +47,8 @@ public class DialogPiggyPrefab : BaseDialog<DialogPiggy, DialogPiggyPrefab>
 		{
 			store = 1;
 		}
-		CSBreakPiggyBank cSBuyPiggyBank = new CSBreakPiggyBank(AppUtils.GetAccessToken(), IAP.GetReceipt(productId), store);
-		SendMessage(cSBuyPiggyBank);
+		CSBreakPiggyBank csBreakPiggyBank = new CSBreakPiggyBank(AppUtils.GetAccessToken(), IAP.GetReceipt(productId), store);
+		SendMessage(csBreakPiggyBank);
 	}
 
 	public override void OnDestroy()

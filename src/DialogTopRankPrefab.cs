@@ -96,9 +96,9 @@ public class DialogTopRankPrefab : BaseDialog<DialogTopRank, DialogTopRankPrefab
 			for (int i = 0; i < rankInfos.Length; i++)
 			{
 				RankInfo rankInfo = rankInfos[i];
-				var gameObject = Instantiate(item, list.transform);
-				gameObject.transform.localScale = new Vector3(1, 1, 1);
-				var itemRankPrefab = gameObject.GetComponent<ItemRankPrefab>();
+				var itemRankObject = Instantiate(item, list.transform);
+				itemRankObject.transform.localScale = new Vector3(1, 1, 1);
+				var itemRankPrefab = itemRankObject.GetComponent<ItemRankPrefab>();
 				itemRankPrefab.FillData(rankInfo);
                 // The last row has no divider line below it.
                 if (i == rankInfos.Length - 1)

@@ -35,14 +35,14 @@ public class InAppInfo {
 		// The same productId is registered for both Google Play and the Apple App Store, so both
 		// store consoles must use this same id.
 		List<IAPProduct.StoreSpecificId> list = new List<IAPProduct.StoreSpecificId>();
-		IAPProduct.StoreSpecificId storeSpecificId = new IAPProduct.StoreSpecificId();
-		storeSpecificId.id = productId;
-		storeSpecificId.store = IAPStore.GooglePlay;
-		list.Add(storeSpecificId);
-		IAPProduct.StoreSpecificId storeSpecificId2 = new IAPProduct.StoreSpecificId();
-		storeSpecificId2.id = productId;
-		storeSpecificId2.store = IAPStore.AppleAppStore;
-		list.Add(storeSpecificId2);
+		IAPProduct.StoreSpecificId googlePlayId = new IAPProduct.StoreSpecificId();
+		googlePlayId.id = productId;
+		googlePlayId.store = IAPStore.GooglePlay;
+		list.Add(googlePlayId);
+		IAPProduct.StoreSpecificId appStoreId = new IAPProduct.StoreSpecificId();
+		appStoreId.id = productId;
+		appStoreId.store = IAPStore.AppleAppStore;
+		list.Add(appStoreId);
 		iAPProduct.StoreSpecificIds = list.ToArray();
 		return iAPProduct;
 	}

@@ -13,12 +13,12 @@ public class ItemCardRatioPrefab : MonoBehaviour {
     public static ItemCardRatioPrefab Create(CardValueInfo info, Transform parent)
     {
         GameObject obj = Instantiate(Resources.Load("Prefabs/Dialog/Feature/Store/ItemCardRatioPrefab", typeof(GameObject))) as GameObject;
-        ItemCardRatioPrefab card = obj.GetComponent<ItemCardRatioPrefab>();
-        card.transform.parent = parent;
-        card.transform.localScale = Vector3.one;
-        card.transform.localPosition = Vector3.zero;
-        card.ShowData(info);
-        return card;
+        ItemCardRatioPrefab item = obj.GetComponent<ItemCardRatioPrefab>();
+        item.transform.parent = parent;
+        item.transform.localScale = Vector3.one;
+        item.transform.localPosition = Vector3.zero;
+        item.ShowData(info);
+        return item;
     }
 
     private void ShowData(CardValueInfo info)

@@ -108,9 +108,8 @@ public class SicboController : BaseGameController
     {
         bowl.Open(resInfo.res, () =>
         {
-            // Despite the name, this picks the gates listed in gateWins.
-            var lostGateWins = gates.Where(p => sCSicboDice.gateWins.Any(p2 => p2 == p.GetComponent<SicboGate>().GateType));
-            foreach (var gate in lostGateWins)
+            var winGates = gates.Where(p => sCSicboDice.gateWins.Any(p2 => p2 == p.GetComponent<SicboGate>().GateType));
+            foreach (var gate in winGates)
             {
                 gate.GetComponent<Button>().enabled = false;
                 gate.GetComponent<Image>().color = new Color(0, 0, 0, 0.09803922f);
@@ -179,9 +178,9 @@ public class SicboController : BaseGameController
         {
             var sbgate = gates.Single((go =>
                 bet.gate == (int) go.GetComponent<SicboGate>().GateType)).GetComponent<SicboGate>();
-            foreach (var t in bet.bets)
+            foreach (var betCoin in bet.bets)
             {
-                Cash cash = CreateCashInGate(sbgate.CashBetContainer, playerInfo.userInfo.userId, t);
+                Cash cash = CreateCashInGate(sbgate.CashBetContainer, playerInfo.userInfo.userId, betCoin);
                 cash.transform.localPosition = AppUtils.RandomPositionInside(sbgate.CashBetContainer);
             }
         }
@@ -396,8 +395,8 @@ public class SicboController : BaseGameController
     private void ShowResultInTableSession()
     {
         bowl.SetDices(sCSicboDice.resInfo.res);
-        var lostGateWins = gates.Where(p => sCSicboDice.gateWins.Any(p2 => p2 == p.GetComponent<SicboGate>().GateType));
-        foreach (var gate in lostGateWins)
+        var winGates = gates.Where(p => sCSicboDice.gateWins.Any(p2 => p2 == p.GetComponent<SicboGate>().GateType));
+        foreach (var gate in winGates)
         {
             gate.GetComponent<Button>().enabled = false;
             gate.GetComponent<Image>().color = new Color(0, 0, 0, 0.09803922f);

@@ -41,17 +41,17 @@ public class SicboStatistic : MonoBehaviour
         if (statistics.Count > 10)
         {
             statistics.RemoveAt(0);
-            for (int l = 0; l < items.Count; l++)
+            for (int i = 0; i < items.Count; i++)
             {
-                items[l].FillData(statistics[l]);
+                items[i].FillData(statistics[i]);
             }
 
             return;
         }
 
-        GameObject i = Instantiate(item, list.transform);
-        i.transform.localScale = new Vector3(1, 1, 1);
-        var sbsi = i.GetComponent<SicboStatisticItem>();
+        GameObject go = Instantiate(item, list.transform);
+        go.transform.localScale = new Vector3(1, 1, 1);
+        var sbsi = go.GetComponent<SicboStatisticItem>();
         sbsi.FillData(resInfo);
         items.Add(sbsi);
     }
@@ -60,16 +60,16 @@ public class SicboStatistic : MonoBehaviour
     {
         AppUtils.RemoveAllChild(list);
         items.Clear();
-        if ((this.statistics == null))
+        if (statistics == null)
             return;
-        for (int i = 0; i < this.statistics.Count; i++)
+        for (int i = 0; i < statistics.Count; i++)
         {
-            var k = this.statistics[i];
+            var resInfo = statistics[i];
 
-            GameObject m = Instantiate(item, list.transform);
-            m.transform.localScale = new Vector3(1, 1, 1);
-            var sbsi = m.GetComponent<SicboStatisticItem>();
-            sbsi.FillData(k);
+            GameObject go = Instantiate(item, list.transform);
+            go.transform.localScale = new Vector3(1, 1, 1);
+            var sbsi = go.GetComponent<SicboStatisticItem>();
+            sbsi.FillData(resInfo);
             items.Add(sbsi);
         }
     }

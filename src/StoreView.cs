@@ -56,11 +56,11 @@ public class StoreView : TabViewBase
     /// The argument is the telco index and must match the order of amountAvaliable used to fill the
     /// telco dropdown. If no card list has arrived yet, scCardsAvailable is null here.
     /// </summary>
-    private void OnSelectTelco(int arg0)
+    private void OnSelectTelco(int telcoIndex)
     {
         dropdownCard.ClearOptions();
         List<Dropdown.OptionData> data = new List<Dropdown.OptionData>();
-        foreach (long amount in scCardsAvailable.amountAvaliable[arg0].amounts)
+        foreach (long amount in scCardsAvailable.amountAvaliable[telcoIndex].amounts)
         {
             Dropdown.OptionData opt = new Dropdown.OptionData();
             opt.text = AppUtils.FormatCoin(amount);
@@ -131,8 +131,8 @@ public class StoreView : TabViewBase
         {
             GameObject go = Instantiate(itemInApp, listInApp.transform);
             go.transform.localScale = new Vector3(1, 1, 1);
-            ItemInAppPrefab dailyRewardView = go.GetComponent<ItemInAppPrefab>();
-            dailyRewardView.FillData(inAppInfo);
+            ItemInAppPrefab inAppItem = go.GetComponent<ItemInAppPrefab>();
+            inAppItem.FillData(inAppInfo);
         }
         Singleton<DialogService>.Instance.HideLoading();
         // The ticket panel appears only when there is at least one ticket. The number shown is how

@@ -38,19 +38,19 @@ public class ToastView : BaseDialog<Toast, ToastView>
         fadeView.transform.localScale = 2 * Vector3.one;
         textContent.transform.localScale = Vector3.zero;
 
-        Sequence mySequence = DOTween.Sequence().SetTarget(gameObject);
-        mySequence.Append(textContent.transform.DOScale(1.1f, 0.3f));
-        mySequence.Append(textContent.transform.DOScale(1f, 0.1f));
-        mySequence.Play();
+        Sequence textSequence = DOTween.Sequence().SetTarget(gameObject);
+        textSequence.Append(textContent.transform.DOScale(1.1f, 0.3f));
+        textSequence.Append(textContent.transform.DOScale(1f, 0.1f));
+        textSequence.Play();
 
-        Sequence mySequence1 = DOTween.Sequence().SetTarget(gameObject);
+        Sequence fadeSequence = DOTween.Sequence().SetTarget(gameObject);
 
-        mySequence1.Append(fadeView.transform.DOScale(1, 0.3f));
+        fadeSequence.Append(fadeView.transform.DOScale(1, 0.3f));
         // data.type acts as the total visible time in seconds; 0.6 s goes to the grow and shrink
         // steps, so a type of 2 holds for 1.4 s.
-        mySequence1.Append(fadeView.transform.DOScale(1, data.type - 0.6f));
-        mySequence1.Append(gameObject.transform.DOScale(0f, 0.3f));
+        fadeSequence.Append(fadeView.transform.DOScale(1, data.type - 0.6f));
+        fadeSequence.Append(gameObject.transform.DOScale(0f, 0.3f));
         // The toast closes only after the final shrink completes.
-        mySequence1.Play().OnComplete(() => Close());
+        fadeSequence.Play().OnComplete(() => Close());
     }
 }
