@@ -71,7 +71,6 @@ public class API
                 // indicator visible.
                 callback.Invoke(res);
                 Singleton<DialogService>.Instance.HideLoading();
-                return;
             });
         
         httpRequest.SetHeader("Content-Type","application/x-www-form-urlencoded");

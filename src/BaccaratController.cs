@@ -40,7 +40,7 @@ public class BaccaratController : BaseGameController
     {
         // Stops any running deal or result coroutine so it cannot touch cards and chips being
         // cleared here.
-        base.StopAllCoroutines();
+        StopAllCoroutines();
         foreach (GameObject gateGo in gates)
         {
             BaccaratGate gate = gateGo.GetComponent<BaccaratGate>();
@@ -205,7 +205,7 @@ public class BaccaratController : BaseGameController
                 DealCardAndShowCard(pCardDeckInfo.cardIds[0], cardDecks[i].transform);
                 yield return new WaitForSeconds(0.3f);
                 // Only reveals cards not yet face up, so the opening cards are not flipped again.
-                foreach (Card card in System.Array.FindAll(cardDecks[i].GetComponentsInChildren<Card>(), (crd) => crd.cardIsShow == false))
+                foreach (Card card in System.Array.FindAll(cardDecks[i].GetComponentsInChildren<Card>(), (crd) => !crd.cardIsShow))
                     card.Show();
                 yield return new WaitForSeconds(0.3f);
 
@@ -592,7 +592,7 @@ public class BaccaratController : BaseGameController
             cash.transform.SetParent(baccaratGate.CashBetContainer);
             cash.Move(baccaratGate.CashBetContainer.RandomPositionInside());
             MainPlayer.UpdateBalance(sCBaccaratBet.balance);
-            ShowPlayerTitle(this.MainPlayer, (BaccaratConfig.Gate)sCBaccaratBet.gate);
+            ShowPlayerTitle(MainPlayer, (BaccaratConfig.Gate)sCBaccaratBet.gate);
             baccaratGate.ShowBalance(sCBaccaratBet.gateCoin);
             CSBaccaratBet acceptedBet = new CSBaccaratBet();
             acceptedBet.gate = sCBaccaratBet.gate;
@@ -646,8 +646,8 @@ public class BaccaratController : BaseGameController
     {
         if (!this.tableInfo.tableId.Equals(sCBaccaratDealCard.tableInfo.tableId)) return;
         // Kept for ShowResult, which reads its gateWins.
-        this.scDealCard = sCBaccaratDealCard;
-        this.StartCoroutine(DealCardAndShowCard(sCBaccaratDealCard.cardDeckInfos));
+        scDealCard = sCBaccaratDealCard;
+        StartCoroutine(DealCardAndShowCard(sCBaccaratDealCard.cardDeckInfos));
     }
 
     [Message("SC_BCR_RES")]

@@ -48,8 +48,7 @@ public class BaccaratHistory : MonoBehaviour
         if(number > 99)
             number = 0;
 
-        string strNumber = number.ToString();
-        lblScore.text = strNumber;
+        lblScore.text = number.ToString();
     }
 
     void InitView(BaccaratConfig.ResType type){

@@ -45,11 +45,11 @@ public abstract class BaseGameController : BaseController {
         // The leave request is only sent on OK; the scene change waits for the server's
         // SC_LEAVE_GAME reply.
         DialogService.Instance.ShowDialog(new DialogConfirm("Bạn chắc chắn muốn thoát game?", (action) => { 
-            if(action != null && action == DialogResult.OK) {
+            if(action == DialogResult.OK) {
                 CSLeaveGame leaveGame = new CSLeaveGame ();
-                leaveGame.tableInfo = this.tableInfo;
+                leaveGame.tableInfo = tableInfo;
                 SendMessage (leaveGame);     
-            };
+            }
         }));
     }
 
@@ -74,7 +74,7 @@ public abstract class BaseGameController : BaseController {
 
     public void LoadTableSession () {
         var csGetTableSession = new CSGetTableSession ();
-        csGetTableSession.tableInfo = this.tableInfo;
+        csGetTableSession.tableInfo = tableInfo;
         SendMessage (csGetTableSession);
     }
 

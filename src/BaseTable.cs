@@ -17,7 +17,7 @@ public abstract class BaseTable<T, R> : SingletonPrefab<R>, IDialogView<T> where
 	public virtual void ShowDialog (T data)
 	{
 		this.data = data;
-		this.Init ();
+		Init ();
 	}
 
 	protected void Close ()

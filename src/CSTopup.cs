@@ -4,7 +4,7 @@
 [Message(OptCode.CS_TOPUP)]
 public class CSTopup : MessageOut {
 
-	public CSTopup() : base() {
+	public CSTopup() {
 	}
 
 	public string seri { get; set; }

@@ -99,12 +99,10 @@ public class Card : MonoBehaviour {
         suitNormal.sprite = atlas.GetSprite(info.Suit.ToString());
         suitNormal.SetNativeSize();
 
-        string strRank = string.Empty;
-        string suit = string.Empty;
         // Rank 1 and 10 use the single characters the label font draws for them; other ranks use
         // their number.
-        strRank = info.Rank == 1 ? "a" : (info.Rank==10?"=" : info.Rank.ToString());
-        suit = info.Suit.ToString();
+        string strRank = info.Rank == 1 ? "a" : (info.Rank==10?"=" : info.Rank.ToString());
+        string suit = info.Suit.ToString();
         Vector3 topLeftSuitPos = new Vector3(-85, 93);
 
         // Face cards use a rank-specific picture sprite named like J_Suit, placed higher than the

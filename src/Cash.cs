@@ -80,8 +80,8 @@ public class Cash : MonoBehaviour
 
 	/// <summary>
 	/// Tweens localPosition in the current parent's space (callers reparent first), then calls
-	/// onComplete. The tables pass the two flags (sic bo true for a chip going into a gate), but
-	/// nothing tells what they mean, so they change nothing here.
+	/// onComplete. The tables pass the two flags (sic bo true for a chip going into a gate); they
+	/// change nothing here.
 	/// </summary>
 	public void Move(Vector3 to, Action onComplete, bool f1 = false, float duration = 0.5f, bool f2 = false)
 	{

@@ -19,9 +19,9 @@ public class ChangePassView : TabViewBase
     /// confirmation gets the empty-field message.
     /// </summary>
     private void OnChangePassClick() {
-        string oldPass = ipOldPass.GetComponent<InputField>().text;
-        string newPass = ipNewPass.GetComponent<InputField>().text;
-        string retypePass = ipConfirmPass.GetComponent<InputField>().text;
+        string oldPass = ipOldPass.text;
+        string newPass = ipNewPass.text;
+        string retypePass = ipConfirmPass.text;
 
         if (oldPass.Length == 0 || newPass.Length == 0 || retypePass.Length == 0)
         {

@@ -75,8 +75,8 @@ public class Emoji : BaseController
 
     public IEnumerator Effect()
     {
-        this.gameObject.transform.DOPunchPosition (new Vector3 (0, 10, 0), 3, 5).OnComplete(() => {
-            this.gameObject.SetActive(false);
+        gameObject.transform.DOPunchPosition (new Vector3 (0, 10, 0), 3, 5).OnComplete(() => {
+            gameObject.SetActive(false);
         });
 		yield break;
     }

@@ -58,9 +58,7 @@ public class SicboBowl : MonoBehaviour
                 () =>
                 {
                     this.gameObject.transform.DOLocalMove(placePos, 0.5f);
-                    this.gameObject.transform.DOScale(placeScale.x, 0.5f).OnComplete(() =>
-                    {
-                    });
+                    this.gameObject.transform.DOScale(placeScale.x, 0.5f);
                 }
             );
         });

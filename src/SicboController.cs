@@ -176,8 +176,8 @@ public class SicboController : BaseGameController
     {
         foreach (var bet in playerInfo.betInfos)
         {
-            var sbgate = gates.Single((go =>
-                bet.gate == (int) go.GetComponent<SicboGate>().GateType)).GetComponent<SicboGate>();
+            var sbgate = gates.Single(go =>
+                bet.gate == (int) go.GetComponent<SicboGate>().GateType).GetComponent<SicboGate>();
             foreach (var betCoin in bet.bets)
             {
                 Cash cash = CreateCashInGate(sbgate.CashBetContainer, playerInfo.userInfo.userId, betCoin);
@@ -420,8 +420,8 @@ public class SicboController : BaseGameController
             return;
         if (sCSicboBet.IsSuccess())
         {
-            SicboGate gate = gates.Single((go =>
-                sCSicboBet.gate == (int) go.GetComponent<SicboGate>().GateType)).GetComponent<SicboGate>();
+            SicboGate gate = gates.Single(go =>
+                sCSicboBet.gate == (int) go.GetComponent<SicboGate>().GateType).GetComponent<SicboGate>();
             // Created on the main player first so its starting position is the player's seat, then
             // moved onto the table.
             var cash = CreateCashInGate(MainPlayer.transform, MainPlayer.player.userInfo.userId, sCSicboBet.coin);
@@ -448,8 +448,8 @@ public class SicboController : BaseGameController
     {
         if (!IsGameAndTable(sCSicboBetNotify.tableInfo))
             return;
-        SicboGate gate = gates.Single((go =>
-            sCSicboBetNotify.gate == (int) go.GetComponent<SicboGate>().GateType)).GetComponent<SicboGate>();
+        SicboGate gate = gates.Single(go =>
+            sCSicboBetNotify.gate == (int) go.GetComponent<SicboGate>().GateType).GetComponent<SicboGate>();
         // Bets from players who are not seated here draw no chip.
         Player player = GetPlayer(sCSicboBetNotify.userId);
         if (player == null)

@@ -15,7 +15,7 @@ public class SicboStatisticItem : MonoBehaviour
     {
         for (int j = 0; j < dices.Length; j++)
         {
-            dices[j].sprite = diceSprites[(sicboResInfo.res[j]) - 1];
+            dices[j].sprite = diceSprites[sicboResInfo.res[j] - 1];
         }
 
         textS.SetActive(!sicboResInfo.isBig());

@@ -70,7 +70,7 @@ public class SlotDialogLineSelect : BaseController
             for (int j = 0; j < 5; j++)
             {
                 //tất cả các line, mỗi line có 5 element
-                var lineId = (i * 5) + (j);
+                var lineId = i * 5 + j;
                 // lineId is row-major. Example: i=2, j=3 gives 13.
                 gridLineSelectItems[i][j].GetComponent<SlotLineSelectItem>().FillData(allLines[lineId], lineId);
 
@@ -85,7 +85,7 @@ public class SlotDialogLineSelect : BaseController
                     }
                 }
 
-                gridLineSelectItems[i][j].GetComponent<SlotLineSelectItem>().SetSelect((isSelected));
+                gridLineSelectItems[i][j].GetComponent<SlotLineSelectItem>().SetSelect(isSelected);
             }
         }
     }
@@ -120,7 +120,7 @@ public class SlotDialogLineSelect : BaseController
     {
         CSSlotSetLines csSlotSetLines = new CSSlotSetLines();
         csSlotSetLines.tableInfo = Singleton<GameManager>.Instance.mainTableInfo;
-        var length = (SlotController.allLines.Length) / 2;
+        var length = SlotController.allLines.Length / 2;
         var lineIds = new int[length];
         int count = 0;
         for (int i = 0; i < SlotController.allLines.Length; i++)

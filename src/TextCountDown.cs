@@ -4,8 +4,7 @@ using UnityEngine.UI;
 
 /// <summary>
 /// A label counting whole seconds down to 0 on the frame loop; at 0 it calls the callback given to
-/// StartCountDown, then the finish event. Nothing in src tells what the two flags and the float do,
-/// so they change nothing here.
+/// StartCountDown, then the finish event. The two flags and the float change nothing here.
 /// </summary>
 public class TextCountDown : MonoBehaviour
 {

@@ -53,9 +53,9 @@ public class User {
 	/// values.
 	/// </summary>
 	public void Parse(UserInfo userInfo) {
-		this.userId = userInfo.userId;
-		this.name = userInfo.name;
-		this.avatar = userInfo.avatar;
-		this.coin = userInfo.coin;
+		userId = userInfo.userId;
+		name = userInfo.name;
+		avatar = userInfo.avatar;
+		coin = userInfo.coin;
 	}
 }
