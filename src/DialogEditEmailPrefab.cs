@@ -36,7 +36,7 @@ public class DialogEditEmailPrefab : BaseDialog<DialogEditEmail, DialogEditEmail
             Singleton<DialogService>.Instance.ShowLoading();
             CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
             csUpdateInfo.email = email;
-                        csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_EMAIL};
+            csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_EMAIL};
             SendMessage(csUpdateInfo);
         }
     }

@@ -35,7 +35,7 @@ public class DialogEditNamePrefab : BaseDialog<DialogEditName, DialogEditNamePre
             Singleton<DialogService>.Instance.ShowLoading();
             CSUpdateInfo csUpdateInfo = new CSUpdateInfo();
             csUpdateInfo.name = name;
-                        csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_NAME};
+            csUpdateInfo.actions =new int[] {CSUpdateInfo.ACTION_CHANGE_NAME};
             SendMessage(csUpdateInfo);
         }
     }
