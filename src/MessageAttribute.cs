@@ -2,8 +2,8 @@ using System;
 
 /// <summary>
 /// The wire id of a message class, or the id a handler method listens to. Read with inherit:false on
-/// classes, since SCBaccaratBetNotify and SCSicboBetNotify derive from SCBaccaratBet. Nothing in the
-/// code says what flag means; it is only stored.
+/// classes, since SCBaccaratBetNotify and SCSicboBetNotify derive from SCBaccaratBet. The flag is
+/// only stored.
 /// </summary>
 [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, AllowMultiple = false)]
 public class MessageAttribute : Attribute
